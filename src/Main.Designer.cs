@@ -144,6 +144,7 @@ namespace PDF_Txt
             this.btnXml.TabIndex = 11;
             this.btnXml.Text = "XML 가져오기";
             this.btnXml.UseVisualStyleBackColor = true;
+            this.btnXml.Click += new System.EventHandler(this.btnXml_Click);
             // 
             // btnPdf
             // 

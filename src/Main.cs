@@ -1,4 +1,5 @@
 using System;
+using System.Text;
 using System.Windows.Forms;
 
 namespace PDF_Txt
@@ -26,6 +27,95 @@ namespace PDF_Txt
             ini.IniRead("PDF_Txt", "YEAR");
             if (ini.strResult != "error")
                 txtYear.Text = ini.strResult;
+        }
+
+        /// <summary>
+        /// 사번, 성명, 귀속연도, PDF 파일 중 빈 칸이 있으면 알리고 false.
+        /// </summary>
+        private bool 입력확인()
+        {
+            if (txtEmpno.Text.Trim() == "")
+                MessageBox.Show("사번을 입력하세요.");
+            else if (txtEmpnm.Text.Trim() == "")
+                MessageBox.Show("성명을 입력하세요.");
+            else if (txtYear.Text.Trim() == "")
+                MessageBox.Show("귀속연도를 입력하세요.");
+            else if (txtFile.Text.Trim() == "")
+                MessageBox.Show("PDF 파일을 선택하세요.");
+            else
+                return true;
+
+            return false;
+        }
+
+        /// <summary>
+        /// PDF 안의 국세청 XML을 읽어 공제 항목별로 저장한다.
+        /// </summary>
+        private void btnXml_Click(object sender, EventArgs e)
+        {
+            if (!입력확인())
+                return;
+
+            string empno = txtEmpno.Text.Trim();
+            string empnm = txtEmpnm.Text.Trim();
+            string year = txtYear.Text.Trim();
+
+            try
+            {
+                int size = EXPFile.NTS_GetFileSize(txtFile.Text, txtPassword.Text, "XML", 0);
+                if (size <= 0)
+                {
+                    MessageBox.Show("PDF에서 XML을 읽을 수 없습니다. 파일과 비밀번호를 확인하세요.");
+                    return;
+                }
+
+                byte[] buffer = new byte[size];
+                EXPFile.NTS_GetFileBuf(txtFile.Text, txtPassword.Text, "XML", buffer, 0);
+                string xml = Encoding.UTF8.GetString(buffer);
+
+                SqlQuery sq = new SqlQuery(empno, year, 0);
+                XmlPaser xp = new XmlPaser(xml, empnm, sq.familyDt);
+                if (!xp.startXmlParser())
+                    return;
+
+                sq.sqlInit(empno, year);
+                sq.인적공제_초기화(empno, year, xp.소득기준초과부양가족);
+                sq.장애인증명서_장애인반영(empno, year, xp.장애인대상가족);
+                sq.보험료(empno, year, xp.보험료);
+                sq.보험료_상세(empno, year, xp.보험료_상세);
+                sq.의료비(empno, empnm, year, xp.의료비);
+                sq.교육비(empno, year, xp.교육비);
+                sq.교육비_상세(empno, year, xp.교육비_상세);
+                sq.신용카드(empno, empnm, year, xp.신용카드);
+                sq.신용카드_상세(empno, year, xp.신용카드_상세);
+                sq.개인연금저축(empno, year, xp.연금저축);
+                sq.연금저축(empno, year, xp.연금저축);
+                sq.퇴직연금저축(empno, year, xp.퇴직연금);
+                sq.기부금(empno, empnm, year, xp.기부금);
+                sq.장기집합(empno, year, xp.장기집합투자증권저축);
+                sq.주택임차차입금(empno, year, xp.주택임차차입금);
+                sq.장기주택저당차입금(empno, year, xp.장기주택저당차입금);
+                sq.주택마련저축(empno, year, xp.주택마련저축);
+                sq.벤처기업투자신탁(empno, year, xp.벤처기업투자);
+                sq.건강보험(empno, year, xp.건강보험료);
+                sq.국민연금(empno, year, xp.국민연금);
+                sq.월세(empno, year, xp.월세);
+
+                저장완료(year);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("가져오는 중 오류가 발생했습니다.\r\n" + ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// 귀속연도를 dralevia.ini에 남기고 저장을 알린다.
+        /// </summary>
+        private void 저장완료(string year)
+        {
+            new IniLoad().IniWrite("PDF_Txt", "YEAR", year);
+            MessageBox.Show("저장되었습니다.");
         }
 
         private void btnFind_Click(object sender, EventArgs e)

@@ -11,7 +11,7 @@ namespace PDF_Txt
 	{
 		private DBquery db = new DBquery();
 
-		private System.Data.DataTable familyDt = new System.Data.DataTable();
+		public System.Data.DataTable familyDt = new System.Data.DataTable();
 		
 		private double sumAmt = 0;
 		private double 연금한도 = 0;

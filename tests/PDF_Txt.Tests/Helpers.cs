@@ -2,11 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using FirebirdSql.Data.FirebirdClient;
-using PDF_Txt;
+using iTextSharp.text;
+using iTextSharp.text.pdf;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -159,6 +161,85 @@ namespace PDF_Txt.Tests
         {
             Form.Close();
             Form.Dispose();
+        }
+    }
+
+    /// <summary>Statement PDFs written for a test, protected with Password.</summary>
+    public static class TestPdf
+    {
+        public const string Password = "pw1234";
+
+        /// <summary>A PDF with the XML attached as a file whose name ends in ".xml".</summary>
+        public static string WithXml(string xml)
+        {
+            return Write(writer => writer.AddFileAttachment("statement", PdfFileSpecification.FileEmbedded(writer, "statement.xml", "statement.xml", Encoding.UTF8.GetBytes(xml))),
+                new[] { "연말정산 간소화 자료" });
+        }
+
+        /// <summary>A PDF with one page per text, each line of it written in NanumGothic.</summary>
+        public static string WithPages(params string[] pages)
+        {
+            return Write(writer => { }, pages);
+        }
+
+        private static string Write(Action<PdfWriter> attach, string[] pages)
+        {
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "statement-" + Guid.NewGuid().ToString("N") + ".pdf");
+            BaseFont font = BaseFont.CreateFont("/usr/share/fonts/truetype/nanum/NanumGothic.ttf", BaseFont.IDENTITY_H, BaseFont.EMBEDDED);
+            using (FileStream stream = File.Create(file))
+            {
+                Document doc = new Document();
+                PdfWriter writer = PdfWriter.GetInstance(doc, stream);
+                writer.SetEncryption(Encoding.ASCII.GetBytes(Password), Encoding.ASCII.GetBytes("owner"), PdfWriter.AllowPrinting, PdfWriter.STRENGTH128BITS);
+                doc.Open();
+                attach(writer);
+                for (int i = 0; i < pages.Length; i++)
+                {
+                    if (i > 0) doc.NewPage();
+                    foreach (string line in pages[i].Split('\n'))
+                        doc.Add(new Paragraph(line, new Font(font, 9)));
+                }
+                doc.Close();
+            }
+            return file;
+        }
+    }
+
+    /// <summary>
+    /// A test of an import as a user runs it: a new database with the sample employee, and
+    /// dralevia.ini beside the program pointing at it.
+    /// </summary>
+    public abstract class ImportTest : IDisposable
+    {
+        protected readonly string ConnectionString = TestDb.Create();
+
+        protected ImportTest()
+        {
+            Ini.Write("[DB]\nConnectionString=" + ConnectionString + "\n");
+        }
+
+        /// <summary>Fills in the sample employee and the file, presses the button and gives the messages shown.</summary>
+        protected List<string> Import(string button, string file, string password = TestPdf.Password, string empnm = "김철수")
+        {
+            return Dialogs.Run(() =>
+            {
+                using (var main = new MainForm())
+                {
+                    main["txtEmpno"] = "20240001";
+                    main["txtEmpnm"] = empnm;
+                    main["txtYear"] = "2024";
+                    main["txtFile"] = file;
+                    main["txtPassword"] = password;
+                    main.Press(button);
+                }
+            });
+        }
+
+        public void Dispose()
+        {
+            Ini.Delete();
+            FbConnection.ClearAllPools();
+            FbConnection.DropDatabase(ConnectionString);
         }
     }
 }
