@@ -168,8 +168,6 @@ namespace PDF_Txt
             ht.Add("한화투자증권","523");
             ht.Add("에스케이증권","524");
             ht.Add("솔로몬투자증권 ","525");
-            // This key matches the entry mapped to 520 exactly, including the trailing space.
-            ht.Add("케이비증권 ","526");
             ht.Add("DB금융투자","527");
             ht.Add("엔에이치투자증권","528");
             ht.Add("삼성증권","529");

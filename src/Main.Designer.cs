@@ -154,6 +154,7 @@ namespace PDF_Txt
             this.btnPdf.TabIndex = 12;
             this.btnPdf.Text = "PDF 가져오기";
             this.btnPdf.UseVisualStyleBackColor = true;
+            this.btnPdf.Click += new System.EventHandler(this.btnPdf_Click);
             // 
             // openFileDialog1
             // 

@@ -400,10 +400,16 @@ namespace PDF_Txt
         private void 의료비분류(string txt)
         {
             string name = "";
+            string jumin = "";
             double amt = 0;
 
             dt2.Columns.Add("f_name", typeof(string));
+            dt2.Columns.Add("f_jumin", typeof(string));
             dt2.Columns.Add("F_HOSPITAL", typeof(decimal));
+            dt2.Columns.Add("F_HOSPITAL2", typeof(decimal)).DefaultValue = 0m;
+            dt2.Columns.Add("F_HOSPITAL3", typeof(decimal)).DefaultValue = 0m;
+            dt2.Columns.Add("F_HOSPITAL4", typeof(decimal)).DefaultValue = 0m;
+            dt2.Columns.Add("F_HOSPITAL5", typeof(decimal)).DefaultValue = 0m;
 
 
             if (txt.Length > 0)
@@ -423,6 +429,7 @@ namespace PDF_Txt
                         {
                             string[] name1 = arrRow[j + 1].Split(' ');
                             name = name1[0];
+                            jumin = name1[1].Replace("-", "");
                         }
                         //총금액
                         if (arrRow[j].StartsWith("인별합계금액"))
@@ -436,6 +443,7 @@ namespace PDF_Txt
                             //이름이 변경될때마다 하나 추가.
                             DataRow dr = dt2.NewRow();
                             dr["f_name"] = name;
+                            dr["f_jumin"] = jumin;
                             dr["F_HOSPITAL"] = amt;
                             dt2.Rows.Add(dr);
                         }
@@ -1459,6 +1467,7 @@ namespace PDF_Txt
             dt6.Columns.Add("company", typeof(string));
             dt6.Columns.Add("number", typeof(string));
             dt6.Columns.Add("amount", typeof(decimal));
+            dt6.Columns.Add("amt1", typeof(decimal));
 
             try
             {
@@ -1789,6 +1798,8 @@ namespace PDF_Txt
             dt9.Columns.Add("companycode", typeof(string));
             dt9.Columns.Add("account", typeof(string));
             dt9.Columns.Add("YgjAmt", typeof(decimal));
+            dt9.Columns.Add("startdate", typeof(string));
+            dt9.Columns.Add("month", typeof(string));
 
 
             if (txt.Length > 0)
