@@ -5,7 +5,7 @@ namespace PDF_Txt.Tests
 {
     public class PdfImportTests : ImportTest
     {
-        private const string 이름표 = "성 명 주 민 등 록 번 호\n";
+        internal const string 이름표 = "성 명 주 민 등 록 번 호\n";
 
         [Fact]
         public void Pdf_import_writes_the_statement_pages_into_the_database()
@@ -41,7 +41,7 @@ namespace PDF_Txt.Tests
 
     public class PdfPaserTests
     {
-        private const string 이름표 = "성 명 주 민 등 록 번 호\n";
+        private const string 이름표 = PdfImportTests.이름표;
 
         private static pdfPaser Parse(params string[] pages)
         {
