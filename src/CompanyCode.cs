@@ -34,8 +34,8 @@ namespace PDF_Txt
             {
                 Byte[] b = Encoding.Default.GetBytes(Convert.ToString(src[i]));
 
-                // Only characters that encode to two bytes are appended. A character that encodes
-                // to one byte, such as plain ASCII, is dropped from the result.
+                // Characters that encode to two bytes are converted; a character that encodes to
+                // one byte, such as plain ASCII, is kept as it is.
                 if (b.Length == 2)
                 {
                     // The pair 0xA1 0xA1 is the full-width space and is replaced by an ordinary
@@ -51,6 +51,10 @@ namespace PDF_Txt
                     {
                         sb.Append(src[i]);
                     }
+                }
+                else
+                {
+                    sb.Append(src[i]);
                 }
 
             }
@@ -223,18 +227,18 @@ namespace PDF_Txt
             {
                 // Statement spellings are mapped to an alternate name for a second lookup. Exact
                 // matches are tested first, followed by Contains checks in which order decides the
-                // winner when more than one applies. Several of these targets are not keys in the
-                // table, so those names still end at the message box.
+                // winner when more than one applies. The 현대라이프 and 아이엔지 targets are not keys
+                // in the table, so those names still end at the message box.
                 if (companyName.Trim().Equals("엠지손해보험　주식회사"))
-                    sReturn = "그린손해보험（주)(MG손해보험）";
+                    sReturn = "MG손해보험";
                 else if (companyName.Trim().Equals("농협생명보험　주식회사"))
-                    sReturn = "NH 농협생명보험(주)";
+                    sReturn = "NH 농협생명보험";
                 
                 else if (companyName.Trim().Equals("케이디비생명보험（주"))
-                    sReturn = "KDB생명보험주식회사(금호생명)";
+                    sReturn = "KDB생명보험";
 
                 else if (companyName.Trim().Equals("（주）케이비손해보험"))
-                    sReturn = "(주)KB손해보험";
+                    sReturn = "KB손해보험";
                 else if (companyName.Trim().Equals("새마을금고중앙회"))
                     sReturn = "새마을금고";
                 else if (companyName.Trim().Equals("신용협동조합중앙회"))
@@ -242,11 +246,11 @@ namespace PDF_Txt
                 else if (companyName.Trim().Contains("현대라이프생명보험") == true)
                     sReturn = "현대라이프생명보험(주)";
                 else if (companyName.Trim().Contains("하나은행") == true)
-                    sReturn = "KEB 하나은행(주식회사하나은행)";
+                    sReturn = "KEB 하나은행";
                 else if (companyName.Trim().Contains("메리츠화재해상보험") == true)
-                    sReturn = "메리츠화재해상보험주식회사";
+                    sReturn = "메리츠화재해상보험";
                 else if (companyName.Trim().Contains("농협은행") == true)
-                    sReturn = "농협중앙회및산하기관";
+                    sReturn = "농협중앙회 및 산하기관";
                 else if (companyName.Trim().Contains("하나금융투자") == true)
                     sReturn = "하나금융투자";
                 else if (companyName.Trim().Contains("아이엔지") == true)
@@ -254,13 +258,13 @@ namespace PDF_Txt
                 else if (companyName.Trim().Contains("디지비") == true)
                     sReturn = "DGB 생명";
                 else if (companyName.Trim().Contains("케이비생명보험") == true)
-                    sReturn = "케이비생명보험 주식회사";
+                    sReturn = "케이비생명보험 ";
                 else if (companyName.Trim().Contains("아이비케이연금보험") == true)
-                    sReturn = "아이비케이연금보험(주)";
+                    sReturn = "아이비케이연금보험";
                 else if (companyName.Trim().Contains("수산업협동조합중앙회") == true)
-                    sReturn = "수산업협동조합중앙회및산하기관";
+                    sReturn = "수산업협동조합중앙회 및 산하기관";
                 else if (companyName.Trim().Contains("펀드온라인") == true)
-                    sReturn = "(주)펀드 온라인코리아";
+                    sReturn = "㈜펀드온라인코리아";
                 else
                     sReturn = toHalfChar(companyName);
 

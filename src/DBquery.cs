@@ -12,9 +12,10 @@ namespace PDF_Txt
         }
 
         /// <summary>
-        /// Runs one statement in its own transaction, committed only if it succeeds.
+        /// Runs one statement in its own transaction, committed only if it succeeds. Each ? in the
+        /// statement takes the next of values, as a parameter.
         /// </summary>
-        public void Query(string qry)
+        public void Query(string qry, params object[] values)
         {
             FbConnection FbConn = null;
             FbTransaction transaction = null;
@@ -32,6 +33,8 @@ namespace PDF_Txt
                     deleteCmd.CommandText = qry;
                     deleteCmd.Connection = FbConn;
                     deleteCmd.Transaction = transaction;
+                    foreach (object value in values)
+                        deleteCmd.Parameters.AddWithValue("@p" + deleteCmd.Parameters.Count, value);
                     deleteCmd.ExecuteNonQuery();
                     transaction.Commit();
                 }
@@ -53,7 +56,8 @@ namespace PDF_Txt
                 }
                 finally
                 {
-                    deleteCmd.Dispose();
+                    if (deleteCmd != null)
+                        deleteCmd.Dispose();
                     // Runs on success and on failure, so the connection is always closed.
                     FbConn.Close();
                 }
@@ -68,9 +72,10 @@ namespace PDF_Txt
         }
 
         /// <summary>
-        /// Returns a filled table that stays usable after the connection closes.
+        /// Returns a filled table that stays usable after the connection closes. Each ? in the
+        /// statement takes the next of values, as a parameter.
         /// </summary>
-        public DataTable Select(string qry)
+        public DataTable Select(string qry, params object[] values)
         {
             FbConnection FbConn = null;
 
@@ -82,6 +87,8 @@ namespace PDF_Txt
                 {
                     FbDataAdapter adapter = new FbDataAdapter();
                     adapter.SelectCommand = new FbCommand(qry, FbConn);
+                    foreach (object value in values)
+                        adapter.SelectCommand.Parameters.AddWithValue("@p" + adapter.SelectCommand.Parameters.Count, value);
                     var ds = new DataTable();
                     adapter.Fill(ds);
                     return ds;

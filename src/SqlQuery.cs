@@ -31,8 +31,8 @@ namespace PDF_Txt
 		public void GetAge(String empno, String year)
 		{
 			String sql = "";
-			sql = "select BIRTHDAY from mast where empno = '" + empno + "'";
-			System.Data.DataTable dt = db.Select(sql);
+			sql = "select BIRTHDAY from mast where empno = ?";
+			System.Data.DataTable dt = db.Select(sql, empno);
 			foreach(System.Data.DataRow dr in dt.Rows)
 			{
 				this.empAge = (int.Parse(year) - (int.Parse(dr["BIRTHDAY"].ToString().Substring(0,4))));
@@ -45,20 +45,20 @@ namespace PDF_Txt
 			try
 			{
 
-				sql = "update ENDDETAILFAMILY set  F_BOHUM = 0 where empno = '" + empno + "' and f_date = '" + year + "'";
-				db.Query(sql);
+				sql = "update ENDDETAILFAMILY set  F_BOHUM = 0 where empno = ? and f_date = ?";
+				db.Query(sql, empno, year);
 
-				sql = "update ENDDETAILFAMILY set F_HOSPITAL = 0 where empno = '" + empno + "' and f_date = '" + year + "'"; ;
-				db.Query(sql);
+				sql = "update ENDDETAILFAMILY set F_HOSPITAL = 0 where empno = ? and f_date = ?"; ;
+				db.Query(sql, empno, year);
 
-				sql = "update ENDDETAILFAMILY set F_EDU = 0 where empno = '" + empno + "' and f_date = '" + year + "'"; ;
-				db.Query(sql);
+				sql = "update ENDDETAILFAMILY set F_EDU = 0 where empno = ? and f_date = ?"; ;
+				db.Query(sql, empno, year);
 
-				sql = "update ENDDETAILFAMILY set F_CARDUSE=0, F_JICCARD=0, F_CASH=0, ETC27=0, F_HAK=0 where empno = '" + empno + "' and f_date = '" + year + "'"; ;
-				db.Query(sql);
+				sql = "update ENDDETAILFAMILY set F_CARDUSE=0, F_JICCARD=0, F_CASH=0, ETC27=0, F_HAK=0 where empno = ? and f_date = ?"; ;
+				db.Query(sql, empno, year);
 
-				sql = "update ENDDETAILFAMILY set ETC2201=0, ETC2202=0, ETC2203=0, ETC2204=0, ETC2205=0, ETC2206=0, ETC2207=0, ETC2101=0, ETC2102=0 where empno = '" + empno + "' and f_date = '" + year + "'"; ;
-				db.Query(sql);
+				sql = "update ENDDETAILFAMILY set ETC2201=0, ETC2202=0, ETC2203=0, ETC2204=0, ETC2205=0, ETC2206=0, ETC2207=0, ETC2101=0, ETC2102=0 where empno = ? and f_date = ?"; ;
+				db.Query(sql, empno, year);
 
 				sql = "UPDATE ENDMAST SET ";
 				sql += "   ETC1422 = 0";
@@ -89,48 +89,48 @@ namespace PDF_Txt
 				sql += "   ,ETC1517 = 0";
 				sql += "   ,ETC1518 = 0";
 
-				sql += "   where empno = '" + empno + "' and PRODDATE = '" + year + "'";
-				db.Query(sql);
+				sql += "   where empno = ? and PRODDATE = ?";
+				db.Query(sql, empno, year);
 
 				//퇴직연금도 초기화
-				sql = "DELETE FROM ENDETC WHERE EMPNO = '" + empno + "' AND PROYEAR = '" + year + "-12-31' AND GBN = '2'";
-				db.Query(sql);
+				sql = "DELETE FROM ENDETC WHERE EMPNO = ? AND PROYEAR = ? AND GBN = '2'";
+				db.Query(sql, empno, year + "-12-31");
 
-				sql = "update ENDMAST set YgjAmt = 0, RetAmt = 0 where empno = '" + empno + "'  and PRODDATE = '" + year + "'";
-				db.Query(sql);
+				sql = "update ENDMAST set YgjAmt = 0, RetAmt = 0 where empno = ?  and PRODDATE = ?";
+				db.Query(sql, empno, year);
 
 				//개인연금저축도 초기화
-				sql = "DELETE FROM ENDETC WHERE EMPNO = '" + empno + "' AND PROYEAR = '" + year + "-12-31' AND GBN = '1'";
-				db.Query(sql);
+				sql = "DELETE FROM ENDETC WHERE EMPNO = ? AND PROYEAR = ? AND GBN = '1'";
+				db.Query(sql, empno, year + "-12-31");
 
 				//주택저축도 초기화
-				sql = "update ENDMAST set  SAVEAMT = 0 where empno = '" + empno + "'  and PRODDATE = '" + year + "'";
-				db.Query(sql);
+				sql = "update ENDMAST set  SAVEAMT = 0 where empno = ?  and PRODDATE = ?";
+				db.Query(sql, empno, year);
 
 				//기부금 초기화
-				sql = "update ENDDETAILFAMILY set ETC14=0,  ETC16=0,  ETC17=0,  ETC18=0,  ETC19=0  where empno = '" + empno + "' and f_date = '" + year + "'"; ;
-				db.Query(sql);
-				sql = "DELETE FROM ENDETC WHERE EMPNO = '" + empno + "' AND PROYEAR = '" + year + "-12-31' AND GBN = '4'";
-				db.Query(sql);
+				sql = "update ENDDETAILFAMILY set ETC14=0,  ETC16=0,  ETC17=0,  ETC18=0,  ETC19=0  where empno = ? and f_date = ?"; ;
+				db.Query(sql, empno, year);
+				sql = "DELETE FROM ENDETC WHERE EMPNO = ? AND PROYEAR = ? AND GBN = '4'";
+				db.Query(sql, empno, year + "-12-31");
 
 				//장기집합투자신탁도 초기화
-				sql = "update ENDMAST set ETC1417 = 0 where empno = '" + empno + "'  and PRODDATE = '" + year + "'";
-				db.Query(sql);
+				sql = "update ENDMAST set ETC1417 = 0 where empno = ?  and PRODDATE = ?";
+				db.Query(sql, empno, year);
 
 				//주택임차차입금도 초기화
-				sql = "update ENDMAST set  SangAmt = 0 where empno = '" + empno + "'  and PRODDATE = '" + year + "'";
-				db.Query(sql);
+				sql = "update ENDMAST set  SangAmt = 0 where empno = ?  and PRODDATE = ?";
+				db.Query(sql, empno, year);
 
 				//장기주택저당차입금도 초기화
-				sql = "update ENDMAST set JangGi = 0, HOUSE300 =0,ETC19 =0,ETC50 =0, ETC48 =0 ,ETC1521 =0 ,ETC1522 =0 ,ETC1523 =0 ,ETC1524 =0 where empno = '" + empno + "' and  PRODDATE = '" + year + "'";
-				db.Query(sql);
+				sql = "update ENDMAST set JangGi = 0, HOUSE300 =0,ETC19 =0,ETC50 =0, ETC48 =0 ,ETC1521 =0 ,ETC1522 =0 ,ETC1523 =0 ,ETC1524 =0 where empno = ? and  PRODDATE = ?";
+				db.Query(sql, empno, year);
 
 				////주택마련저축도 초기화
-				sql = "DELETE FROM ENDETC WHERE EMPNO = '" + empno + "' AND PROYEAR = '" + year + "-12-31' AND GBN = '3'";
-				db.Query(sql);
+				sql = "DELETE FROM ENDETC WHERE EMPNO = ? AND PROYEAR = ? AND GBN = '3'";
+				db.Query(sql, empno, year + "-12-31");
 				
-				sql = "update ENDMAST set ETC21 =0 ,ETC22 =0 ,ETC1525 =0 ,ETC23 =0 where empno = '" + empno + "'  and PRODDATE = '" + year + "'";
-				db.Query(sql);
+				sql = "update ENDMAST set ETC21 =0 ,ETC22 =0 ,ETC1525 =0 ,ETC23 =0 where empno = ?  and PRODDATE = ?";
+				db.Query(sql, empno, year);
 
 			}
 			catch(System.Exception)
@@ -143,10 +143,10 @@ namespace PDF_Txt
 		private void SalSum(String empno, String year)
 		{
 			String sql = "SELECT SUM(GUAAMT) GUAAMT from salsum ";
-			sql += "where empno = '" + empno + "' and GIGUBYM like '" + year + "%'   ";
+			sql += "where empno = ? and GIGUBYM like ?   ";
 
 			db = new DBquery();
-			System.Data.DataTable dt = db.Select(sql);
+			System.Data.DataTable dt = db.Select(sql, empno, year + "%");
 
 			if (dt.Rows.Count > 0 && dt.Rows[0][0] != null && dt.Rows[0][0].ToString() != "")
 			{
@@ -159,13 +159,14 @@ namespace PDF_Txt
 			db = new DBquery();
 			try
 			{
-				String sql = "select * from ENDDETAILFAMILY where empno = '" + empno + "' and f_date = '" + year + "'";
+				String sql = "select * from ENDDETAILFAMILY where empno = ? and f_date = ?";
 
-				familyDt = db.Select(sql);
+				familyDt = db.Select(sql, empno, year);
 			}
 			catch(System.Exception e)
 			{
 				System.Windows.Forms.MessageBox.Show("가족사항을 가져오는 도중 오류가 발생했습니다.");
+				throw;
 			}
 		}
 	
@@ -180,10 +181,10 @@ namespace PDF_Txt
 					if (drs.Length > 0)
 					{
 						db = new DBquery();
-						String sql = "update ENDDETAILFAMILY set F_KONG = ' ', F_KYUNG = 'N', F_JANG = ' ', ETC1911 = '', ETC01 = 'N', ONEPARENT = '', F_BU = 'N', F_FMINOUT = '1' where empno = '" + empno + "' and f_date = '" + year + "' and f_name = '" + drs[0]["f_name"].ToString() + "'";
+						String sql = "update ENDDETAILFAMILY set F_KONG = ' ', F_KYUNG = 'N', F_JANG = ' ', ETC1911 = '', ETC01 = 'N', ONEPARENT = '', F_BU = 'N', F_FMINOUT = '1' where empno = ? and f_date = ? and f_name = ?";
 
 
-						db.Query(sql);
+						db.Query(sql, empno, year, drs[0]["f_name"].ToString());
 					}
 				}
 			}
@@ -204,9 +205,9 @@ namespace PDF_Txt
 					if (drs.Length > 0)
 					{
 						db = new DBquery();
-						String sql = "update ENDDETAILFAMILY set F_JANG = '1'where empno = '" + empno + "' and f_date = '" + year + "' and f_name = '" + drs[0]["f_name"].ToString() + "'";
+						String sql = "update ENDDETAILFAMILY set F_JANG = '1'where empno = ? and f_date = ? and f_name = ?";
 
-						db.Query(sql);
+						db.Query(sql, empno, year, drs[0]["f_name"].ToString());
 					}
 				}
 			}
@@ -227,8 +228,8 @@ namespace PDF_Txt
 					{
 						db = new DBquery();
 
-						sql = "update ENDDETAILFAMILY set  F_BOHUM = " + dt.Rows[i]["F_BOHUM"].ToString() + ", ETC28 = " + dt.Rows[i]["J_BOHUM"].ToString() + " where empno = '" + empno + "' and f_name = '" + dt.Rows[i]["f_name"].ToString() + "' and f_date = '" + year + "'"; ;
-						db.Query(sql);
+						sql = "update ENDDETAILFAMILY set  F_BOHUM = ?, ETC28 = ? where empno = ? and f_name = ? and f_date = ?"; ;
+						db.Query(sql, dt.Rows[i]["F_BOHUM"].ToString(), dt.Rows[i]["J_BOHUM"].ToString(), empno, dt.Rows[i]["f_name"].ToString(), year);
 					}
 				}
 				catch(System.Exception e)
@@ -247,8 +248,8 @@ namespace PDF_Txt
 				try
 				{
 					db = new DBquery();
-					sql = "DELETE FROM ENDSAVING WHERE EMPNO = '" + empno + "' AND PRODATE = '" + year + "' ";
-					db.Query(sql);
+					sql = "DELETE FROM ENDSAVING WHERE EMPNO = ? AND PRODATE = ? ";
+					db.Query(sql, empno, year);
 
 					for(int i = 0; i < dt.Rows.Count; i++ )
 					{
@@ -263,10 +264,9 @@ namespace PDF_Txt
 							if (dt.Rows[i]["amount"].ToString() != "0")
 							{
 								db = new DBquery();
-								sql = "INSERT INTO ENDSAVING(EMPNO, PRODATE, NAME, GBN, PNAME, AMOUNT, OPT) VALUES('" + empno + "', '" + year + "', '"
-									+ dt.Rows[i]["name"].ToString() + "', '" + dt.Rows[i]["gbn"].ToString() + "', '" + dt.Rows[i]["pname"].ToString() + "', "
-									+ dt.Rows[i]["amount"].ToString() + ", '1')";
-								db.Query(sql);
+								sql = "INSERT INTO ENDSAVING(EMPNO, PRODATE, NAME, GBN, PNAME, AMOUNT, OPT) VALUES(?, ?, ?, ?, ?, ?, '1')";
+								db.Query(sql, empno, year, dt.Rows[i]["name"].ToString(), dt.Rows[i]["gbn"].ToString(), dt.Rows[i]["pname"].ToString(),
+									dt.Rows[i]["amount"].ToString());
 							}
 						}
 					}
@@ -291,11 +291,11 @@ namespace PDF_Txt
 				try
 				{	
 					db = new DBquery();
-					sql = "delete from ENDHOSP where empno = '" + empno + "' and PRODATE = '" + year + "' and etc02 = '1'";
-					db.Query(sql);
+					sql = "delete from ENDHOSP where empno = ? and PRODATE = ? and etc02 = '1'";
+					db.Query(sql, empno, year);
 
-					sql = "update  ENDDETAILFAMILY set F_HOSPITAL = 0, ETC1805 = 0, ETC1909 = 0 where empno = '" + empno + "' and f_date = '" + year + "'"; ;
-					db.Query(sql);
+					sql = "update  ENDDETAILFAMILY set F_HOSPITAL = 0, ETC1805 = 0, ETC1909 = 0 where empno = ? and f_date = ?"; ;
+					db.Query(sql, empno, year);
 
 					for(int i = 0; i < dt.Rows.Count; i++ )
 					{
@@ -332,7 +332,7 @@ namespace PDF_Txt
 								if (dt.Rows[i]["f_jumin"].ToString().Substring(6, 1) == "1" ||  dt.Rows[i]["f_jumin"].ToString().Substring(6, 1) == "2")
 								{	
 									age = "19" + dt.Rows[i]["f_jumin"].ToString().Substring(0, 6);
-									if (int.Parse(age) <= 19601231)
+									if (int.Parse(age) <= (int.Parse(year) - 65) * 10000 + 1231)
 									{
 										prtGb = "1";
 									}
@@ -342,7 +342,7 @@ namespace PDF_Txt
 								if (dt.Rows[i]["f_jumin"].ToString().Substring(6, 1) == "3" ||  dt.Rows[i]["f_jumin"].ToString().Substring(6, 1) == "4")
 								{	
 									age = "20" + dt.Rows[i]["f_jumin"].ToString().Substring(0, 6);
-									if (int.Parse(age) >= 20190101)
+									if (int.Parse(age) >= (int.Parse(year) - 6) * 10000 + 101)
 									{
 										prtGb = "1";
 									}
@@ -356,27 +356,27 @@ namespace PDF_Txt
 								sql = "INSERT Into ENDHOSP(EMPNO, PRODATE, EMPNM, HOSPCORNO ,HOSPNM ,";
 								sql += "HOSPSNO ,HOSPGBN ,HOSPJUMINNO ,HOSPTBLOLD ,ENDDATE ,HOSPAMT, ";
 								sql += "HOSPSINNO, HOSPSINAMT, HOSPINOUT, ETC01, ETC02, OPT, ETC03)   ";
-								sql += "values('" + empno + "', '" + year + "', '" + empnm + "', '' , '' ,    ";
-								sql += "0 ,'" + prtGb + "' ,'" + drs[0]["F_JUMIN"].ToString() + "' ,'" + gbn + "' ,'" + System.DateTime.Now.ToString("yyyy-MM-dd") + "' ,";
-								sql += dt.Rows[i]["F_HOSPITAL"].ToString() + ", ";
-								sql += "0, 0, 'N', '" + dt.Rows[i]["f_name"].ToString() + "', '1', '1', '0')  ";
+								sql += "values(?, ?, ?, '' , '' ,    ";
+								sql += "0 ,? ,? ,? ,? ,";
+								sql += "?, ";
+								sql += "0, 0, 'N', ?, '1', '1', '0')  ";
 
-								db.Query(sql);
+								db.Query(sql, empno, year, empnm, prtGb, drs[0]["F_JUMIN"].ToString(), gbn, System.DateTime.Now.ToString("yyyy-MM-dd"), dt.Rows[i]["F_HOSPITAL"].ToString(), dt.Rows[i]["f_name"].ToString());
 
 								db = new DBquery();
 								if (prtGb.Equals("2"))
 								{
 									
-									sql = "update ENDDETAILFAMILY set F_HOSPITAL = F_HOSPITAL + " + dt.Rows[i]["F_HOSPITAL"].ToString() 
-										+ " where empno = '" + empno + "' and f_name = '" + dt.Rows[i]["f_name"].ToString() + "' and f_date = '" + year + "'";
+									sql = "update ENDDETAILFAMILY set F_HOSPITAL = F_HOSPITAL + ?"
+										+ " where empno = ? and f_name = ? and f_date = ?";
 								}
 								else
 								{
-									sql = "update ENDDETAILFAMILY set ETC1805 = ETC1805 + " + dt.Rows[i]["F_HOSPITAL"].ToString() 
-										+ " where empno = '" + empno + "' and f_name = '" + dt.Rows[i]["f_name"].ToString() + "' and f_date = '" + year + "'";
+									sql = "update ENDDETAILFAMILY set ETC1805 = ETC1805 + ?"
+										+ " where empno = ? and f_name = ? and f_date = ?";
 								}
 
-								db.Query(sql);
+								db.Query(sql, dt.Rows[i]["F_HOSPITAL"].ToString(), empno, dt.Rows[i]["f_name"].ToString(), year);
 
 							}
 							if(int.Parse(dt.Rows[i]["F_HOSPITAL2"].ToString()) > 0 )
@@ -385,27 +385,27 @@ namespace PDF_Txt
 								sql = "INSERT Into ENDHOSP(EMPNO, PRODATE, EMPNM, HOSPCORNO ,HOSPNM ,";
 								sql += "HOSPSNO ,HOSPGBN ,HOSPJUMINNO ,HOSPTBLOLD ,ENDDATE ,HOSPAMT, ";
 								sql += "HOSPSINNO, HOSPSINAMT, HOSPINOUT, ETC01, ETC02, OPT, ETC03)   ";
-								sql += "values('" + empno + "', '" + year + "', '" + empnm + "', '' , '' ,    ";
-								sql += "0 ,'" + prtGb + "' ,'" + drs[0]["F_JUMIN"].ToString() + "' ,'0' ,'" + System.DateTime.Now.ToString("yyyy-MM-dd") + "' ,";
-								sql += dt.Rows[i]["F_HOSPITAL2"].ToString() + ", ";
-								sql += "0, 0, 'N', '" + dt.Rows[i]["f_name"].ToString() + "', '1', '1', '0')  ";
+								sql += "values(?, ?, ?, '' , '' ,    ";
+								sql += "0 ,? ,? ,'0' ,? ,";
+								sql += "?, ";
+								sql += "0, 0, 'N', ?, '1', '1', '0')  ";
 
-								db.Query(sql);
+								db.Query(sql, empno, year, empnm, prtGb, drs[0]["F_JUMIN"].ToString(), System.DateTime.Now.ToString("yyyy-MM-dd"), dt.Rows[i]["F_HOSPITAL2"].ToString(), dt.Rows[i]["f_name"].ToString());
 
 								db = new DBquery();
 								if (prtGb.Equals("2"))
 								{
 									
-									sql = "update ENDDETAILFAMILY set F_HOSPITAL = F_HOSPITAL + " + dt.Rows[i]["F_HOSPITAL2"].ToString() 
-										+ " where empno = '" + empno + "' and f_name = '" + dt.Rows[i]["f_name"].ToString() + "' and f_date = '" + year + "'";
+									sql = "update ENDDETAILFAMILY set F_HOSPITAL = F_HOSPITAL + ?"
+										+ " where empno = ? and f_name = ? and f_date = ?";
 								}
 								else
 								{
-									sql = "update ENDDETAILFAMILY set ETC1805 = ETC1805 + " + dt.Rows[i]["F_HOSPITAL2"].ToString() 
-										+ " where empno = '" + empno + "' and f_name = '" + dt.Rows[i]["f_name"].ToString() + "' and f_date = '" + year + "'";
+									sql = "update ENDDETAILFAMILY set ETC1805 = ETC1805 + ?"
+										+ " where empno = ? and f_name = ? and f_date = ?";
 								}
 
-								db.Query(sql);
+								db.Query(sql, dt.Rows[i]["F_HOSPITAL2"].ToString(), empno, dt.Rows[i]["f_name"].ToString(), year);
 
 							}
 							if(int.Parse(dt.Rows[i]["F_HOSPITAL3"].ToString()) > 0 )
@@ -415,32 +415,32 @@ namespace PDF_Txt
 								sql = "INSERT Into ENDHOSP(EMPNO, PRODATE, EMPNM, HOSPCORNO ,HOSPNM ,";
 								sql += "HOSPSNO ,HOSPGBN ,HOSPJUMINNO ,HOSPTBLOLD ,ENDDATE ,HOSPAMT, ";
 								sql += "HOSPSINNO, HOSPSINAMT, HOSPINOUT, ETC01, ETC02, OPT, ETC03)   ";
-								sql += "values('" + empno + "', '" + year + "', '" + empnm + "', '' , '' ,    ";
-								sql += "0 ,'" + prtGb + "' ,'" + drs[0]["F_JUMIN"].ToString() + "' ,'" + gbn + "' ,'" + System.DateTime.Now.ToString("yyyy-MM-dd") + "' ,";
-								sql += dt.Rows[i]["F_HOSPITAL3"].ToString() + ", ";
-								sql += "0, 0, 'N', '" + dt.Rows[i]["f_name"].ToString() + "', '1', '1', '2')  ";
+								sql += "values(?, ?, ?, '' , '' ,    ";
+								sql += "0 ,? ,? ,? ,? ,";
+								sql += "?, ";
+								sql += "0, 0, 'N', ?, '1', '1', '2')  ";
 
 								if (tempHos > 2000000)
 								{
 									tempHos = 2000000;
 								}
 
-								db.Query(sql);
+								db.Query(sql, empno, year, empnm, prtGb, drs[0]["F_JUMIN"].ToString(), gbn, System.DateTime.Now.ToString("yyyy-MM-dd"), dt.Rows[i]["F_HOSPITAL3"].ToString(), dt.Rows[i]["f_name"].ToString());
 
 								db = new DBquery();
 								if (prtGb.Equals("2"))
 								{
 									
-									sql = "update ENDDETAILFAMILY set F_HOSPITAL = F_HOSPITAL + " + tempHos
-										+ " where empno = '" + empno + "' and f_name = '" + dt.Rows[i]["f_name"].ToString() + "' and f_date = '" + year + "'";
+									sql = "update ENDDETAILFAMILY set F_HOSPITAL = F_HOSPITAL + ?"
+										+ " where empno = ? and f_name = ? and f_date = ?";
 								}
 								else
 								{
-									sql = "update ENDDETAILFAMILY set ETC1805 = ETC1805 + " + tempHos
-										+ " where empno = '" + empno + "' and f_name = '" + dt.Rows[i]["f_name"].ToString() + "' and f_date = '" + year + "'";
+									sql = "update ENDDETAILFAMILY set ETC1805 = ETC1805 + ?"
+										+ " where empno = ? and f_name = ? and f_date = ?";
 								}
 
-								db.Query(sql);
+								db.Query(sql, tempHos, empno, dt.Rows[i]["f_name"].ToString(), year);
 							}
 							if(int.Parse(dt.Rows[i]["F_HOSPITAL4"].ToString()) > 0 )
 							{
@@ -449,11 +449,11 @@ namespace PDF_Txt
 								sql = "INSERT Into ENDHOSP(EMPNO, PRODATE, EMPNM, HOSPCORNO ,HOSPNM ,";
 								sql += "HOSPSNO ,HOSPGBN ,HOSPJUMINNO ,HOSPTBLOLD ,ENDDATE ,HOSPAMT, ";
 								sql += "HOSPSINNO, HOSPSINAMT, HOSPINOUT, ETC01, ETC02, OPT, ETC03)   ";
-								sql += "values('" + empno + "', '" + year + "', '" + empnm + "', '' , '' ,    ";
-								sql += "0 ,'" + prtGb + "' ,'" + drs[0]["F_JUMIN"].ToString() + "' ,'" + gbn + "' ,'" + System.DateTime.Now.ToString("yyyy-MM-dd") + "' ,";
-								sql += dt.Rows[i]["F_HOSPITAL4"].ToString() + ", ";
-								sql += "0, 0, 'N', '" + dt.Rows[i]["f_name"].ToString() + "', '1', '1', '1')  ";
-								db.Query(sql);
+								sql += "values(?, ?, ?, '' , '' ,    ";
+								sql += "0 ,? ,? ,? ,? ,";
+								sql += "?, ";
+								sql += "0, 0, 'N', ?, '1', '1', '1')  ";
+								db.Query(sql, empno, year, empnm, prtGb, drs[0]["F_JUMIN"].ToString(), gbn, System.DateTime.Now.ToString("yyyy-MM-dd"), dt.Rows[i]["F_HOSPITAL4"].ToString(), dt.Rows[i]["f_name"].ToString());
 
 								if (tempHos > 500000)
 								{
@@ -465,16 +465,16 @@ namespace PDF_Txt
 								if (prtGb.Equals("2"))
 								{
 									
-									sql = "update ENDDETAILFAMILY set F_HOSPITAL = F_HOSPITAL + " + tempHos
-										+ " where empno = '" + empno + "' and f_name = '" + dt.Rows[i]["f_name"].ToString() + "' and f_date = '" + year + "'";
+									sql = "update ENDDETAILFAMILY set F_HOSPITAL = F_HOSPITAL + ?"
+										+ " where empno = ? and f_name = ? and f_date = ?";
 								}
 								else
 								{
-									sql = "update ENDDETAILFAMILY set ETC1805 = ETC1805 + " + tempHos
-										+ " where empno = '" + empno + "' and f_name = '" + dt.Rows[i]["f_name"].ToString() + "' and f_date = '" + year + "'";
+									sql = "update ENDDETAILFAMILY set ETC1805 = ETC1805 + ?"
+										+ " where empno = ? and f_name = ? and f_date = ?";
 								}
 
-								db.Query(sql);
+								db.Query(sql, tempHos, empno, dt.Rows[i]["f_name"].ToString(), year);
 							}
 
 							if(int.Parse(dt.Rows[i]["F_HOSPITAL5"].ToString()) > 0 )
@@ -483,18 +483,18 @@ namespace PDF_Txt
 								sql = "INSERT Into ENDHOSP(EMPNO, PRODATE, EMPNM, HOSPCORNO ,HOSPNM ,";
 								sql += "HOSPSNO ,HOSPGBN ,HOSPJUMINNO ,HOSPTBLOLD ,ENDDATE ,HOSPAMT, ";
 								sql += "HOSPSINNO, HOSPSINAMT, HOSPINOUT, ETC01, ETC02, OPT, ETC03)   ";
-								sql += "values('" + empno + "', '" + year + "', '" + empnm + "', '' , '' ,    ";								
-								sql += "0 ,'" + prtGb + "' ,'" + drs[0]["F_JUMIN"].ToString() + "' ,'" + gbn + "' ,'" + System.DateTime.Now.ToString("yyyy-MM-dd") + "' ,";
-								sql += dt.Rows[i]["F_HOSPITAL5"].ToString() + ", ";
-								sql += "0, 0, 'N', '" + dt.Rows[i]["f_name"].ToString() + "', '1', '1', '3')  ";
+								sql += "values(?, ?, ?, '' , '' ,    ";								
+								sql += "0 ,? ,? ,? ,? ,";
+								sql += "?, ";
+								sql += "0, 0, 'N', ?, '1', '1', '3')  ";
 
-								db.Query(sql);
+								db.Query(sql, empno, year, empnm, prtGb, drs[0]["F_JUMIN"].ToString(), gbn, System.DateTime.Now.ToString("yyyy-MM-dd"), dt.Rows[i]["F_HOSPITAL5"].ToString(), dt.Rows[i]["f_name"].ToString());
 
 								db = new DBquery();
-								sql = "update ENDDETAILFAMILY set ETC1909 = ETC1909 + " + dt.Rows[i]["F_HOSPITAL5"].ToString() 
-									+ " where empno = '" + empno + "' and f_name = '" + dt.Rows[i]["f_name"].ToString() + "' and f_date = '" + year + "'";
+								sql = "update ENDDETAILFAMILY set ETC1909 = ETC1909 + ?"
+									+ " where empno = ? and f_name = ? and f_date = ?";
 								
-								db.Query(sql);
+								db.Query(sql, dt.Rows[i]["F_HOSPITAL5"].ToString(), empno, dt.Rows[i]["f_name"].ToString(), year);
 							}
 						}
 					}
@@ -518,15 +518,16 @@ namespace PDF_Txt
 						db = new DBquery();
 						if (dt.Rows[i]["gbn"].ToString().Equals("5"))
 						{
-							sql = "update ENDDETAILFAMILY set ETC1803 = " + dt.Rows[i]["F_EDU"].ToString() 
-								+ " where empno = '" + empno + "' and f_name = '" + dt.Rows[i]["f_name"].ToString() + "' and f_date = '" + year + "'";
+							sql = "update ENDDETAILFAMILY set ETC1803 = ?"
+								+ " where empno = ? and f_name = ? and f_date = ?";
+							db.Query(sql, dt.Rows[i]["F_EDU"].ToString(), empno, dt.Rows[i]["f_name"].ToString(), year);
 						}
 						else
 						{
-							sql = "update ENDDETAILFAMILY set F_EDUGBN = '" + dt.Rows[i]["gbn"].ToString()  + "', F_EDU = " + dt.Rows[i]["F_EDU"].ToString() 
-								+ " where empno = '" + empno + "' and f_name = '" + dt.Rows[i]["f_name"].ToString() + "' and f_date = '" + year + "'";
+							sql = "update ENDDETAILFAMILY set F_EDUGBN = ?, F_EDU = ?"
+								+ " where empno = ? and f_name = ? and f_date = ?";
+							db.Query(sql, dt.Rows[i]["gbn"].ToString(), dt.Rows[i]["F_EDU"].ToString(), empno, dt.Rows[i]["f_name"].ToString(), year);
 						}
-						db.Query(sql);
 					}
 				}
 				catch(System.Exception e)
@@ -545,8 +546,8 @@ namespace PDF_Txt
 				try
 				{
 					db = new DBquery();
-					sql = "DELETE FROM ENDEDU WHERE EMPNO = '" + empno + "' AND PRODATE = '" + year + "' ";
-					db.Query(sql);
+					sql = "DELETE FROM ENDEDU WHERE EMPNO = ? AND PRODATE = ? ";
+					db.Query(sql, empno, year);
 
 					for(int i = 0; i < dt.Rows.Count; i++ )
 					{
@@ -562,10 +563,9 @@ namespace PDF_Txt
 							{
 
 								db = new DBquery();
-								sql = "INSERT INTO ENDEDU(EMPNO, PRODATE, NAME, GBN, AMOUNT, OPT, SUBTYPE) VALUES('" + empno + "', '" + year + "', '"
-									+ dt.Rows[i]["name"].ToString() + "', '" + dt.Rows[i]["gbn"].ToString() + "', "
-									+ dt.Rows[i]["amount"].ToString() + ", '1', '" + dt.Rows[i]["subtype"].ToString() + "')";
-								db.Query(sql);
+								sql = "INSERT INTO ENDEDU(EMPNO, PRODATE, NAME, GBN, AMOUNT, OPT, SUBTYPE) VALUES(?, ?, ?, ?, ?, '1', ?)";
+								db.Query(sql, empno, year, dt.Rows[i]["name"].ToString(), dt.Rows[i]["gbn"].ToString(),
+									dt.Rows[i]["amount"].ToString(), dt.Rows[i]["subtype"].ToString());
 							}
 						}
 					}
@@ -594,8 +594,8 @@ namespace PDF_Txt
 					sql += ", etc2301=0, etc2302=0, etc2303=0, etc2304=0, etc2305=0, etc2306=0, etc2307=0, etc2308=0";
 					sql += ", etc2309=0, etc2310=0, etc2311=0, etc2312=0, etc2313=0, etc2314=0, etc2315=0, etc2316=0";
 					sql += ", etc2402=0";
-					sql += " where empno = '" + empno + "' and f_date = '" + year + "'"; ;
-					db.Query(sql);
+					sql += " where empno = ? and f_date = ?"; ;
+					db.Query(sql, empno, year);
 
 					sql = "UPDATE ENDMAST SET ";
 					sql += "   ETC1422 = 0";
@@ -626,8 +626,8 @@ namespace PDF_Txt
 					sql += "   ,ETC1517 = 0";
 					sql += "   ,ETC1518 = 0";
 
-					sql += "   where empno = '" + empno + "' and PRODDATE = '" + year + "'";
-					db.Query(sql);
+					sql += "   where empno = ? and PRODDATE = ?";
+					db.Query(sql, empno, year);
 
 					for(int i = 0; i < dt.Rows.Count; i++ )
 					{
@@ -635,23 +635,24 @@ namespace PDF_Txt
 						sql = "update ENDDETAILFAMILY set ";
 						if (dt.Rows[i]["useType"].ToString().Equals("신용카드"))
 						{
-							sql += "F_CARDUSE = F_CARDUSE + " + Convert.ToString(int.Parse(dt.Rows[i]["amt1"].ToString()));
-							sql += ", ETC1902 = ETC1902 + " + Convert.ToString(int.Parse(dt.Rows[i]["amt4"].ToString()));
+							sql += "F_CARDUSE = F_CARDUSE + ?";
+							sql += ", ETC1902 = ETC1902 + ?";
 						}
 						else if (dt.Rows[i]["useType"].ToString().Equals("직불카드"))
 						{
-							sql += "F_JICCARD = F_JICCARD + " + Convert.ToString(int.Parse(dt.Rows[i]["amt1"].ToString()));
-							sql += ", ETC1903 = ETC1903 + " + Convert.ToString(int.Parse(dt.Rows[i]["amt4"].ToString()));
+							sql += "F_JICCARD = F_JICCARD + ?";
+							sql += ", ETC1903 = ETC1903 + ?";
 						}
 						else
 						{
-							sql += "F_CASH = F_CASH + " + Convert.ToString(int.Parse(dt.Rows[i]["amt1"].ToString()));
-							sql += ", ETC1904 = ETC1904 + " + Convert.ToString(int.Parse(dt.Rows[i]["amt4"].ToString()));
+							sql += "F_CASH = F_CASH + ?";
+							sql += ", ETC1904 = ETC1904 + ?";
 						}
-						sql += ", ETC27 = ETC27 + " + Convert.ToString(int.Parse(dt.Rows[i]["amt2"].ToString()));
-						sql += ", F_HAK = F_HAK + " + Convert.ToString(int.Parse(dt.Rows[i]["amt3"].ToString()));
-						sql += "   where empno = '" + empno + "' and f_name = '" + dt.Rows[i]["f_name"].ToString() + "' and f_date = '" + year + "' ";
-						db.Query(sql);
+						sql += ", ETC27 = ETC27 + ?";
+						sql += ", F_HAK = F_HAK + ?";
+						sql += "   where empno = ? and f_name = ? and f_date = ? ";
+						db.Query(sql, int.Parse(dt.Rows[i]["amt1"].ToString()), int.Parse(dt.Rows[i]["amt4"].ToString()), int.Parse(dt.Rows[i]["amt2"].ToString()),
+							int.Parse(dt.Rows[i]["amt3"].ToString()), empno, dt.Rows[i]["f_name"].ToString(), year);
 					}
 				}
 				catch(System.Exception e)
@@ -669,8 +670,8 @@ namespace PDF_Txt
 				try
 				{
 					db = new DBquery();
-					sql = "DELETE FROM ENDCARD WHERE EMPNO = '" + empno + "' AND PRODATE = '" + year + "' ";
-					db.Query(sql);
+					sql = "DELETE FROM ENDCARD WHERE EMPNO = ? AND PRODATE = ? ";
+					db.Query(sql, empno, year);
 
 					for(int i = 0; i < dt.Rows.Count; i++ )
 					{
@@ -690,11 +691,10 @@ namespace PDF_Txt
 								int tempInt = int.Parse(dt.Rows[i]["amount"].ToString());
 								if (tempInt < 0) tempInt = 0;
 
-								sql = "INSERT INTO ENDCARD(EMPNO, PRODATE, NAME, GBN, PNAME, AMOUNT, AMOUNT1,  OPT, SUBTYPE) VALUES('" + empno + "', '" + year + "', '"
-									+ dt.Rows[i]["name"].ToString() + "', '" + dt.Rows[i]["gbn"].ToString() + "', '" + dt.Rows[i]["pname"].ToString() + "', "
-									+ tempInt.ToString() + ", " + "0" + ", '1', '" + dt.Rows[i]["subtype"].ToString() + "')";
+								sql = "INSERT INTO ENDCARD(EMPNO, PRODATE, NAME, GBN, PNAME, AMOUNT, AMOUNT1,  OPT, SUBTYPE) VALUES(?, ?, ?, ?, ?, ?, " + "0" + ", '1', ?)";
 								
-								db.Query(sql);
+								db.Query(sql, empno, year, dt.Rows[i]["name"].ToString(), dt.Rows[i]["gbn"].ToString(), dt.Rows[i]["pname"].ToString(),
+									tempInt, dt.Rows[i]["subtype"].ToString());
 							}
 						}
 					}
@@ -717,8 +717,8 @@ namespace PDF_Txt
 				try
 				{
 					db = new DBquery();
-					sql = "DELETE FROM ENDETC WHERE EMPNO = '" + empno + "' AND PROYEAR = '" + year + "-12-31' AND DT_TYPE in ('21')";
-					db.Query(sql);
+					sql = "DELETE FROM ENDETC WHERE EMPNO = ? AND PROYEAR = ? AND DT_TYPE in ('21')";
+					db.Query(sql, empno, year + "-12-31");
 
 					for(int i = 0; i < dt.Rows.Count; i++ )
 					{
@@ -743,19 +743,17 @@ namespace PDF_Txt
 
 
 							sql = "INSERT INTO ENDETC(EMPNO, PROYEAR, GBN, DT_TYPE, NAME1, NAME2, ACOUNT_NO, AMOUNT1, AMOUNT2, NO_CNT)  ";
-							sql += "values('" + empno + "', '" + year + "-12-31', '2', '" + dt.Rows[i]["gbn"].ToString() + "', '" 
-								+ dt.Rows[i]["company"].ToString() + "', '" + dt.Rows[i]["companycode"].ToString()  + "', '" + dt.Rows[i]["account"].ToString() 
-								+ "', " + dt.Rows[i]["YgjAmt"].ToString() + ", " + telder + ", " 
-								+ Convert.ToString(i+1) + ") ";
+							sql += "values(?, ?, '2', ?, ?, ?, ?, ?, ?, ?) ";
 
-							db.Query(sql);
+							db.Query(sql, empno, year + "-12-31", dt.Rows[i]["gbn"].ToString(), dt.Rows[i]["company"].ToString(), dt.Rows[i]["companycode"].ToString(),
+								dt.Rows[i]["account"].ToString(), dt.Rows[i]["YgjAmt"].ToString(), telder, i+1);
 						}
 					}
 
 					db = new DBquery();
 					sql = "update ENDMAST set ";
-					sql += "   RetAmt = " + tAmt.ToString() + " where empno = '" + empno + "'  and PRODDATE = '" + year +"'";
-					db.Query(sql);
+					sql += "   RetAmt = ? where empno = ?  and PRODDATE = ?";
+					db.Query(sql, tAmt, empno, year);
 				}
 				catch(System.Exception e)
 				{
@@ -775,8 +773,8 @@ namespace PDF_Txt
 				try
 				{
 					db = new DBquery();
-					sql = "DELETE FROM ENDETC WHERE EMPNO = '" + empno + "' AND PROYEAR = '" + year + "-12-31' AND DT_TYPE in ('22', '71')";
-					db.Query(sql);
+					sql = "DELETE FROM ENDETC WHERE EMPNO = ? AND PROYEAR = ? AND DT_TYPE in ('22', '71')";
+					db.Query(sql, empno, year + "-12-31");
 					
 					System.Data.DataRow[] drs = dt.Select("GBN = '22'", "gbn ASC");
 					for(int i = 0; i < drs.Length; i++ )
@@ -797,12 +795,10 @@ namespace PDF_Txt
 						if (telder > 0)
 						{
 							sql = "INSERT INTO ENDETC(EMPNO, PROYEAR, GBN, DT_TYPE, NAME1, NAME2, ACOUNT_NO, AMOUNT1, AMOUNT2, NO_CNT)  ";
-							sql += "values('" + empno + "', '" + year + "-12-31', '2', '22', '" 
-								+ drs[i]["company"].ToString() + "', '" + drs[i]["companycode"].ToString()  + "', '" + drs[i]["account"].ToString() 
-								+ "', " + Convert.ToInt32(tAmt).ToString() + ", " + telder + ", " 
-								+ Convert.ToString(i+1) + ") ";
+							sql += "values(?, ?, '2', '22', ?, ?, ?, ?, ?, ?) ";
 
-							db.Query(sql);
+							db.Query(sql, empno, year + "-12-31", drs[i]["company"].ToString(), drs[i]["companycode"].ToString(), drs[i]["account"].ToString(),
+								Convert.ToInt32(tAmt), telder, i+1);
 						}
 						teller = teller + telder;
 					}
@@ -825,19 +821,17 @@ namespace PDF_Txt
 						if (telder > 0)
 						{
 							sql = "INSERT INTO ENDETC(EMPNO, PROYEAR, GBN, DT_TYPE, NAME1, NAME2, ACOUNT_NO, AMOUNT1, AMOUNT2, NO_CNT)  ";
-							sql += "values('" + empno + "', '" + year + "-12-31', '2', '71', '" 
-								+ drs2[i]["company"].ToString() + "', '" + drs2[i]["companycode"].ToString()  + "', '" + drs2[i]["account"].ToString() 
-								+ "', " + Convert.ToInt32(tAmt).ToString() + ", " + telder + ", " 
-								+ Convert.ToString(i+1) + ") ";
+							sql += "values(?, ?, '2', '71', ?, ?, ?, ?, ?, ?) ";
 
-							db.Query(sql);
+							db.Query(sql, empno, year + "-12-31", drs2[i]["company"].ToString(), drs2[i]["companycode"].ToString(), drs2[i]["account"].ToString(),
+								Convert.ToInt32(tAmt), telder, i+1);
 						}						
 					}
 
 					db = new DBquery();
 					sql = "update ENDMAST set ";
-					sql += "   YgjAmt = " + teller.ToString() + " where empno = '" + empno + "'  and PRODDATE = '" + year +"'";
-					db.Query(sql);
+					sql += "   YgjAmt = ? where empno = ?  and PRODDATE = ?";
+					db.Query(sql, teller, empno, year);
 				}
 				catch(System.Exception e)
 				{
@@ -852,9 +846,9 @@ namespace PDF_Txt
 			{
 				db = new DBquery();
 				//기존 저장된 내역 다 지우기
-				sql = "DELETE FROM ENDETC WHERE EMPNO = '" + empno + "' AND PROYEAR = '" + year
-					+ "-12-31' AND DT_TYPE in ('11', '72') ";
-				db.Query(sql);
+				sql = "DELETE FROM ENDETC WHERE EMPNO = ? AND PROYEAR = ?"
+					+ " AND DT_TYPE in ('11', '72') ";
+				db.Query(sql, empno, year + "-12-31");
 
 				System.Data.DataRow[] drs = dt.Select("gbn = '11'", "gbn ASC");
 
@@ -877,11 +871,10 @@ namespace PDF_Txt
 
 					db = new DBquery();
 					sql = "INSERT INTO ENDETC(EMPNO, PROYEAR, GBN, DT_TYPE, NAME1, NAME2, ACOUNT_NO, AMOUNT1, AMOUNT2, NO_CNT)  ";
-					sql += "values('" + empno + "', '" + year + "-12-31', '1', '11', '" 
-					+ drs[i]["company"].ToString() + "', '" + drs[i]["companycode"].ToString()  + "', '" + drs[i]["account"].ToString() 
-					+ "', " + Convert.ToInt32(tAmt).ToString() + ", " + telder + ", " 
-					+ Convert.ToString(i+1) + ") ";
-					db.Query(sql);
+					sql += "values(?, ?, '1', '11', ?, ?, ?, ?, ?, ?) ";
+					db.Query(sql, empno, year + "-12-31", drs[i]["company"].ToString(), drs[i]["companycode"].ToString(), drs[i]["account"].ToString(),
+						Convert.ToInt32(tAmt), telder, i+1);
+					teller = teller + telder;
 				}
 
 				System.Data.DataRow[] drs2 = dt.Select("GBN = '72'", "gbn ASC");
@@ -902,19 +895,17 @@ namespace PDF_Txt
 					if (telder > 0)
 					{
 						sql = "INSERT INTO ENDETC(EMPNO, PROYEAR, GBN, DT_TYPE, NAME1, NAME2, ACOUNT_NO, AMOUNT1, AMOUNT2, NO_CNT)  ";
-						sql += "values('" + empno + "', '" + year + "-12-31', '1', '72', '" 
-							+ drs2[i]["company"].ToString() + "', '" + drs2[i]["companycode"].ToString()  + "', '" + drs2[i]["account"].ToString() 
-							+ "', " + Convert.ToInt32(tAmt).ToString() + ", " + telder + ", " 
-							+ Convert.ToString(i+1) + ") ";
+						sql += "values(?, ?, '1', '72', ?, ?, ?, ?, ?, ?) ";
 
-						db.Query(sql);
+						db.Query(sql, empno, year + "-12-31", drs2[i]["company"].ToString(), drs2[i]["companycode"].ToString(), drs2[i]["account"].ToString(),
+							Convert.ToInt32(tAmt), telder, i+1);
 					}
 				}
 				
 				db = new DBquery();
 				sql = "update ENDMAST set ";
-				sql += "   SAVEAMT = " + teller + " where empno = '" + empno + "'  and PRODDATE = '" + year +"'";
-				db.Query(sql);
+				sql += "   SAVEAMT = ? where empno = ?  and PRODDATE = ?";
+				db.Query(sql, teller, empno, year);
 			}
 		}
 
@@ -930,11 +921,11 @@ namespace PDF_Txt
 				{
 					db = new DBquery();
 					// 기존 기부금 저장한 내역
-					sql = "select * from ENDGIBU where empno = '" + empno + "' and PRODATE = '" + year + "'";
-					System.Data.DataTable dt2 = db.Select(sql);
+					sql = "select * from ENDGIBU where empno = ? and PRODATE = ?";
+					System.Data.DataTable dt2 = db.Select(sql, empno, year);
 
-					sql = "update ENDDETAILFAMILY set ETC14=0,  ETC16=0,  ETC17=0,  ETC18=0,  ETC19=0, ETC2317=0, ETC2501=0  where empno = '" + empno + "' and f_date = '" + year + "'";
-					db.Query(sql);
+					sql = "update ENDDETAILFAMILY set ETC14=0,  ETC16=0,  ETC17=0,  ETC18=0,  ETC19=0, ETC2317=0, ETC2501=0  where empno = ? and f_date = ?";
+					db.Query(sql, empno, year);
 
 					for(int i = 0; i < dt.Rows.Count; i++ )
 					{
@@ -971,50 +962,50 @@ namespace PDF_Txt
 							sql = "update ENDDETAILFAMILY set ";
 							if (dt.Rows[i]["gbnname"].ToString().Equals("법정기부금"))
 							{
-								sql += "   ETC14 = ETC14 +" + dt.Rows[i]["amount"].ToString();
+								sql += "   ETC14 = ETC14 + ?";
 								telle = true;
 							}
 							else if (dt.Rows[i]["gbnname"].ToString().Equals("종교단체외지정기부금"))
 							{
-								sql += "   ETC16 = ETC16 +" + dt.Rows[i]["amount"].ToString();
+								sql += "   ETC16 = ETC16 + ?";
 								telle = true;
 							}
 							else if (dt.Rows[i]["gbnname"].ToString().Equals("정치자금기부금") && drs[0]["F_FAMILYCD"].ToString().Equals("0"))
 							{
-								sql += "   ETC17 = ETC17 +" + dt.Rows[i]["amount"].ToString();
+								sql += "   ETC17 = ETC17 + ?";
 								telle = true;
 							}
 							else if (dt.Rows[i]["gbnname"].ToString().Equals("우리사주조합기부금") && drs[0]["F_FAMILYCD"].ToString().Equals("0"))
 							{
-								sql += "   ETC18 = ETC18 +" + dt.Rows[i]["amount"].ToString();
+								sql += "   ETC18 = ETC18 + ?";
 								telle = true;
 							}
 							else if (dt.Rows[i]["gbnname"].ToString().Equals("종교단체지정기부금"))
 							{
-								sql += "   ETC19 = ETC19 +" + dt.Rows[i]["amount"].ToString();
+								sql += "   ETC19 = ETC19 + ?";
 								telle = true;
 							}
 							else if (dt.Rows[i]["gbnname"].ToString().Equals("고향사랑기부금(일반)"))
 							{
-								sql += "   ETC2317 = ETC2317 +" + dt.Rows[i]["amount"].ToString();
+								sql += "   ETC2317 = ETC2317 + ?";
 								telle = true;
 							}
 							else if (dt.Rows[i]["gbnname"].ToString().Equals("고향사랑기부금(특별재난지역)"))
 							{
-								sql += "   ETC2501 = ETC2501 +" + dt.Rows[i]["amount"].ToString();
+								sql += "   ETC2501 = ETC2501 + ?";
 								telle = true;
 							}
 														
-							sql += "   where empno = '" + empno + "' and f_name = '" + dt.Rows[i]["f_name"].ToString() + "' and f_date = '" + year + "'";
+							sql += "   where empno = ? and f_name = ? and f_date = ?";
 							if (telle)
 							{
 								//기부금 저장
-								db.Query(sql);
+								db.Query(sql, dt.Rows[i]["amount"].ToString(), empno, dt.Rows[i]["f_name"].ToString(), year);
 							}
 
 							//기부금 상세
 							//2010-03-30 상세 중복으로 인한 입력안되게 수정.
-							System.Data.DataRow[] dr2 = dt2.Select("ETC02 = '" + dt.Rows[i]["f_name"].ToString() + "' and GIBUNM = '" + dt.Rows[i]["company"].ToString() + "' and GIBUAMT = " + dt.Rows[i]["amount"].ToString());
+							System.Data.DataRow[] dr2 = dt2.Select("ETC02 = '" + dt.Rows[i]["f_name"].ToString() + "' and GIBUNM = '" + dt.Rows[i]["company"].ToString().Replace("'", "''") + "' and GIBUAMT = " + dt.Rows[i]["amount"].ToString());
 							
 							if (dr2.Length > 0)
 								telder = false;
@@ -1026,12 +1017,13 @@ namespace PDF_Txt
 								sql = "INSERT INTO ENDGIBU(EMPNO, PRODATE, EMPNM, GIBUCORNO,    ";
 								sql += "GIBUNM, GIBUSNO, GIBUGBN, GIBUAMT, ENDDATE, GIBUNO, GIBUTXTNO,   ";
 								sql += "ETC01, ETC02, ETC03, ETC04, ETC05, REALYEAR, OPT)    ";
-								sql += "VALUES('" + empno + "', '" + year + "', '" + empnm + "', '" + dt.Rows[i]["number"].ToString() + "', ";
-								sql += "'" + dt.Rows[i]["company"].ToString() + "', 1, '" + dt.Rows[i]["gbn"].ToString() + "', " + dt.Rows[i]["amount"].ToString() + ", '" + System.DateTime.Now.ToString("yyyy-MM-dd") + "', " +
-									Convert.ToString(i+1) + ", '',    ";
-								sql += "'" + gbn + "', '" + dt.Rows[i]["f_name"].ToString() + "', '" + drs[0]["F_JUMIN"].ToString() + "', '1', '" + dt.Rows[i]["amt1"].ToString() + "', '" + year + "', '1') ";
+								sql += "VALUES(?, ?, ?, ?, ";
+								sql += "?, 1, ?, ?, ?, ?, '',    ";
+								sql += "?, ?, ?, '1', ?, ?, '1') ";
 
-								db.Query(sql);
+								db.Query(sql, empno, year, empnm, dt.Rows[i]["number"].ToString(),
+									dt.Rows[i]["company"].ToString(), dt.Rows[i]["gbn"].ToString(), dt.Rows[i]["amount"].ToString(), System.DateTime.Now.ToString("yyyy-MM-dd"), i+1,
+									gbn, dt.Rows[i]["f_name"].ToString(), drs[0]["F_JUMIN"].ToString(), dt.Rows[i]["amt1"].ToString(), year);
 							}
 						}
 					}
@@ -1054,11 +1046,12 @@ namespace PDF_Txt
 				try
 				{
 					db = new DBquery();
-					sql = "DELETE FROM ENDETC WHERE EMPNO = '" + empno + "' AND PROYEAR = '" + year + "-12-31' AND GBN = '4'";
-					db.Query(sql);
+					sql = "DELETE FROM ENDETC WHERE EMPNO = ? AND PROYEAR = ? AND GBN = '4'";
+					db.Query(sql, empno, year + "-12-31");
 					
 					for(int i = 0; i < dt.Rows.Count; i++ )
 					{
+							temp = 0;
 							tempAmt += double.Parse(dt.Rows[i]["YgjAmt"].ToString());
 							tempna -= double.Parse(dt.Rows[i]["YgjAmt"].ToString());
 							if (tempna > 0)
@@ -1075,18 +1068,16 @@ namespace PDF_Txt
 							
 
 							sql = "INSERT INTO ENDETC(EMPNO, PROYEAR, GBN, DT_TYPE, NAME1, NAME2, ACOUNT_NO, AMOUNT1, AMOUNT2, ETC2201, ETC2202, NO_CNT)  ";
-							sql += "values('" + empno + "', '" + year + "-12-31', '4', '" + dt.Rows[i]["gbn"].ToString() + "', '" 
-								+ dt.Rows[i]["company"].ToString() + "', '" + dt.Rows[i]["companycode"].ToString()  + "', '" + dt.Rows[i]["account"].ToString() 
-								+ "', " + dt.Rows[i]["YgjAmt"].ToString() + ", " + temp + ", '" 
-								+ dt.Rows[i]["startdate"].ToString() + "', '" + dt.Rows[i]["month"].ToString() + "'," + Convert.ToString(i+1) + ") ";
+							sql += "values(?, ?, '4', ?, ?, ?, ?, ?, ?, ?, ?, ?) ";
 
-							db.Query(sql);
+							db.Query(sql, empno, year + "-12-31", dt.Rows[i]["gbn"].ToString(), dt.Rows[i]["company"].ToString(), dt.Rows[i]["companycode"].ToString(),
+								dt.Rows[i]["account"].ToString(), dt.Rows[i]["YgjAmt"].ToString(), temp, dt.Rows[i]["startdate"].ToString(), dt.Rows[i]["month"].ToString(), i+1);
 					}
 
 					db = new DBquery();
 					sql = "update ENDMAST set ";
-					sql += "   ETC1417 = " + tempAmt + " where empno = '" + empno + "'  and PRODDATE = '" + year +"'";
-					db.Query(sql);
+					sql += "   ETC1417 = ? where empno = ?  and PRODDATE = ?";
+					db.Query(sql, tempAmt, empno, year);
 
 					
 				}
@@ -1112,8 +1103,8 @@ namespace PDF_Txt
 					}
 					db = new DBquery();
 					sql = "update ENDMAST set ";
-					sql += "   SangAmt = " + tempAmt + " where empno = '" + empno + "'  and PRODDATE = '" + year +"'";
-					db.Query(sql);
+					sql += "   SangAmt = ? where empno = ?  and PRODDATE = ?";
+					db.Query(sql, tempAmt, empno, year);
 
 				}
 				catch(System.Exception e)
@@ -1207,17 +1198,19 @@ namespace PDF_Txt
 
 					db = new DBquery();
 					sql = "update ENDMAST set ";
-					sql += " JangGi = "  + user_recognized_repayment_subtotal.ToString();
-					sql += ",HOUSE300 = "  + account_balance_1_repayment.ToString();
-					sql += ",ETC19 = "  + general_mortgage_loan_repayment.ToString();
-					sql += ",ETC50 = "  + user_recognized_mortgage_loan.ToString();
-					sql += ",ETC48 = "  + account_balance_1_mortgage_loan.ToString();
-					sql += ",ETC1521 = "  + general_mortgage_loan_account_balance.ToString();
-					sql += ",ETC1522 = "  + user_recognized_repayment_lease.ToString();
-					sql += ",ETC1523 = "  + account_balance_1_repayment_lease.ToString();
-					sql += ",ETC1524 = "  + general_mortgage_loan_repayment_lease.ToString();
-					sql += "   where empno = '" + empno + "' and  PRODDATE = '" + year +"'";
-					db.Query(sql);
+					sql += " JangGi = ?";
+					sql += ",HOUSE300 = ?";
+					sql += ",ETC19 = ?";
+					sql += ",ETC50 = ?";
+					sql += ",ETC48 = ?";
+					sql += ",ETC1521 = ?";
+					sql += ",ETC1522 = ?";
+					sql += ",ETC1523 = ?";
+					sql += ",ETC1524 = ?";
+					sql += "   where empno = ? and  PRODDATE = ?";
+					db.Query(sql, user_recognized_repayment_subtotal, account_balance_1_repayment, general_mortgage_loan_repayment,
+						user_recognized_mortgage_loan, account_balance_1_mortgage_loan, general_mortgage_loan_account_balance,
+						user_recognized_repayment_lease, account_balance_1_repayment_lease, general_mortgage_loan_repayment_lease, empno, year);
 				}
 				catch(System.Exception e)
 				{
@@ -1240,11 +1233,12 @@ namespace PDF_Txt
 				try
 				{
 					db = new DBquery();
-					sql = "DELETE FROM ENDETC WHERE EMPNO = '" + empno + "' AND PROYEAR = '" + year + "-12-31' AND GBN = '3'";
-					db.Query(sql);
+					sql = "DELETE FROM ENDETC WHERE EMPNO = ? AND PROYEAR = ? AND GBN = '3'";
+					db.Query(sql, empno, year + "-12-31");
 
 					for(int i = 0; i < dt.Rows.Count; i++ )
 					{
+						temp = 0;
 						if (sumAmt <= 70000000)
 						{
 							tempAmt += double.Parse(dt.Rows[i]["YgjAmt"].ToString());
@@ -1260,7 +1254,7 @@ namespace PDF_Txt
 									}
 									else
 									{
-										break;
+										continue;
 									}
 								}
 								else
@@ -1282,7 +1276,7 @@ namespace PDF_Txt
 									}
 									else
 									{
-										break;
+										continue;
 									}
 								}
 								else
@@ -1299,7 +1293,7 @@ namespace PDF_Txt
 									}
 									else
 									{
-										break;
+										continue;
 									}
 								}
 								else
@@ -1315,10 +1309,7 @@ namespace PDF_Txt
 							}
 
 							sql = "INSERT INTO ENDETC(EMPNO, PROYEAR, GBN, DT_TYPE, NAME1, NAME2, ACOUNT_NO, AMOUNT1, AMOUNT2, NO_CNT)  ";
-							sql += "values('" + empno + "', '" + year + "-12-31', '3', '" + dt.Rows[i]["gbn"].ToString() + "', '" 
-								+ dt.Rows[i]["company"].ToString() + "', '" + dt.Rows[i]["companycode"].ToString()  + "', '" + dt.Rows[i]["account"].ToString() 
-								+ "', " + dt.Rows[i]["YgjAmt"].ToString() + ", " + temp + ", " 
-								+ Convert.ToString(i+1) + ") ";
+							sql += "values(?, ?, '3', ?, ?, ?, ?, ?, ?, ?) ";
 						}
 						else
 						{
@@ -1335,7 +1326,7 @@ namespace PDF_Txt
 									}
 									else
 									{
-										break;
+										continue;
 									}
 								}
 								else
@@ -1352,7 +1343,7 @@ namespace PDF_Txt
 									}
 									else
 									{
-										break;
+										continue;
 									}
 								}
 								else
@@ -1360,25 +1351,23 @@ namespace PDF_Txt
 							}
 
 							sql = "INSERT INTO ENDETC(EMPNO, PROYEAR, GBN, DT_TYPE, NAME1, NAME2, ACOUNT_NO, AMOUNT1, AMOUNT2, NO_CNT)  ";
-							sql += "values('" + empno + "', '" + year + "-12-31', '3', '" + dt.Rows[i]["gbn"].ToString() + "', '" 
-								+ dt.Rows[i]["company"].ToString() + "', '" + dt.Rows[i]["companycode"].ToString()  + "', '" + dt.Rows[i]["account"].ToString() 
-								+ "', " + dt.Rows[i]["YgjAmt"].ToString() + ", " + temp + ", " 
-								+ Convert.ToString(i+1) + ") ";
+							sql += "values(?, ?, '3', ?, ?, ?, ?, ?, ?, ?) ";
 						}
 
-						db.Query(sql);
+						db.Query(sql, empno, year + "-12-31", dt.Rows[i]["gbn"].ToString(), dt.Rows[i]["company"].ToString(), dt.Rows[i]["companycode"].ToString(),
+							dt.Rows[i]["account"].ToString(), dt.Rows[i]["YgjAmt"].ToString(), temp, i+1);
 					}
 
 					db = new DBquery();
 					sql = "update ENDMAST set ";
 					
-					sql += "   ETC21 = " + temp2;
-					sql += "   ,ETC22 = " + temp3;
-					sql += "   ,ETC1525 = " + temp4;
-					sql += "   ,ETC23 = " + temp5;
+					sql += "   ETC21 = ?";
+					sql += "   ,ETC22 = ?";
+					sql += "   ,ETC1525 = ?";
+					sql += "   ,ETC23 = ?";
 
-					sql += "   where empno = '" + empno + "'  and PRODDATE = '" + year +"'";
-					db.Query(sql);
+					sql += "   where empno = ?  and PRODDATE = ?";
+					db.Query(sql, temp2, temp3, temp4, temp5, empno, year);
 				}
 				catch(System.Exception e)
 				{
@@ -1400,23 +1389,19 @@ namespace PDF_Txt
 
 					for (int j = 0; j < dt.Rows.Count; j++)
 					{
-						sql = "DELETE FROM ENDETC WHERE EMPNO = '" + empno + "' AND PROYEAR = '" + year + "-12-31' AND DT_TYPE = '61' "
-							+ "AND investyear = '" + dt.Rows[j]["investyear"].ToString() + "' AND investgbn = '" + dt.Rows[j]["investgbn"].ToString() + "' AND NAME1 = '"
-							+ dt.Rows[j]["company"].ToString() + "'";
-						db.Query(sql);
+						sql = "DELETE FROM ENDETC WHERE EMPNO = ? AND PROYEAR = ? AND DT_TYPE = '61' "
+							+ "AND investyear = ? AND investgbn = ? AND NAME1 = ?";
+						db.Query(sql, empno, year + "-12-31", dt.Rows[j]["investyear"].ToString(), dt.Rows[j]["investgbn"].ToString(), dt.Rows[j]["company"].ToString());
 					}
 
 					tempAmt = 0;
 					for (int i = 0; i < dt.Rows.Count; i++)
 					{
 						sql = "INSERT INTO ENDETC(EMPNO, PROYEAR, GBN, DT_TYPE, NAME1, NAME2, ACOUNT_NO, AMOUNT1, AMOUNT2, investyear, investgbn, NO_CNT)  ";
-						sql += "values('" + empno + "', '" + year + "-12-31', '6', '" + dt.Rows[i]["gbn"].ToString() + "', '" 
-							+ dt.Rows[i]["company"].ToString() + "', '" + dt.Rows[i]["companycode"].ToString()  + "', '" + dt.Rows[i]["account"].ToString() 
-							+ "', " + dt.Rows[i]["YgjAmt"].ToString() + ", " + tempAmt + ", " + "'"
-							+ dt.Rows[i]["investyear"].ToString()  + "', '"+ dt.Rows[i]["investgbn"].ToString()  + "', "
-							+ Convert.ToString(i+1) + ") ";
+						sql += "values(?, ?, '6', ?, ?, ?, ?, ?, ?, ?, ?, ?) ";
 
-						db.Query(sql);
+						db.Query(sql, empno, year + "-12-31", dt.Rows[i]["gbn"].ToString(), dt.Rows[i]["company"].ToString(), dt.Rows[i]["companycode"].ToString(),
+							dt.Rows[i]["account"].ToString(), dt.Rows[i]["YgjAmt"].ToString(), tempAmt, dt.Rows[i]["investyear"].ToString(), dt.Rows[i]["investgbn"].ToString(), i+1);
 					}
 				}
 				catch(System.Exception e)
@@ -1440,8 +1425,8 @@ namespace PDF_Txt
 					}
 					db = new DBquery();
 					sql = "update ENDMAST set ";
-					sql += "   HOSP = " + tempAmt + " where empno = '" + empno + "'  and PRODDATE = '" + year +"'";
-					db.Query(sql);
+					sql += "   HOSP = ? where empno = ?  and PRODDATE = ?";
+					db.Query(sql, tempAmt, empno, year);
 
 				}
 				catch(System.Exception e)
@@ -1464,8 +1449,8 @@ namespace PDF_Txt
 					}
 					db = new DBquery();
 					sql = "update ENDMAST set ";
-					sql += "   FUNDAMT = " + tempAmt + " where empno = '" + empno + "'  and PRODDATE = '" + year +"'";
-					db.Query(sql);
+					sql += "   FUNDAMT = ? where empno = ?  and PRODDATE = ?";
+					db.Query(sql, tempAmt, empno, year);
 
 				}
 				catch(System.Exception e)
@@ -1482,28 +1467,19 @@ namespace PDF_Txt
 				try
 				{
 					db = new DBquery();
-					sql = "DELETE FROM ENDETC2 WHERE EMPNO = '" + empno + "' AND PROYEAR = '" + year + "' AND GBN = '1' ";
-					db.Query(sql);
+					sql = "DELETE FROM ENDETC2 WHERE EMPNO = ? AND PROYEAR = ? AND GBN = '1' ";
+					db.Query(sql, empno, year);
 
 					for(int i = 0; i < dt.Rows.Count; i++ )
 					{
 						db = new DBquery();
 						sql = "INSERT INTO ENDETC2(EMPNO, PROYEAR, GBN, NAME, JUMIN, HOUSETYPE, HOUSEM2, ADD1, FROMDATE, TODATE, AMOUNT1, NO_CNT) VALUES(" ;
 
-						sql += "'" + empno + "',   ";
-						sql += "'" + year + "',   ";
-						sql += "'1',   ";
-						sql += "'" + dt.Rows[i]["lsornm"].ToString() + "',   ";
-						sql += "'" + dt.Rows[i]["lsorno"].ToString() + "',   ";
-						sql += "'" + dt.Rows[i]["gbn"].ToString() + "',   ";
-						sql += "'" + dt.Rows[i]["arear"].ToString() + "',   ";
-						sql += "'" + dt.Rows[i]["adr"].ToString() + "',   ";
-						sql += "'" + dt.Rows[i]["startdt"].ToString() + "',   ";
-						sql += "'" + dt.Rows[i]["enddt"].ToString() + "',   ";
-						sql += dt.Rows[i]["amount"].ToString() + ",   ";
-						sql +=  Convert.ToString(i + 1) + ")   ";
+						sql += "?, ?, '1', ?, ?, ?, ?, ?, ?, ?, ?, ?)   ";
 
-						db.Query(sql);
+						db.Query(sql, empno, year, dt.Rows[i]["lsornm"].ToString(), dt.Rows[i]["lsorno"].ToString(), dt.Rows[i]["gbn"].ToString(),
+							dt.Rows[i]["arear"].ToString(), dt.Rows[i]["adr"].ToString(), dt.Rows[i]["startdt"].ToString(), dt.Rows[i]["enddt"].ToString(),
+							dt.Rows[i]["amount"].ToString(), i + 1);
 
 					}
 				}

@@ -50,7 +50,7 @@ namespace PDF_Txt
         /// <summary>
         /// Shared pension limit. E102X sets it to 6,000,000 only while it is still 0. F102X sets it
         /// to 9,000,000, and because F102X runs first, pension savings then share the 9,000,000
-        /// limit.
+        /// limit; E102X lowers it so that pension savings alone stay within 6,000,000.
         /// </summary>
         private double 연금한도 = 0;
         /// <summary>
@@ -1017,8 +1017,8 @@ namespace PDF_Txt
                 isa = 0;
                 name = "";
                 // 0 means F102X has not run. Otherwise the 9,000,000 limit F102X set stays in
-                // force.
-                if (연금한도 == 0) 연금한도 = 6000000;
+                // force, and pension savings alone still take no more than 6,000,000 of it.
+                연금한도 = System.Math.Min(연금한도 == 0 ? 6000000 : 연금한도, 연금합계 + 6000000);
                 name = manNode.Attributes["name"].Value;
                 foreach (XmlNode n in manNode.SelectNodes("data"))
                 {
@@ -1099,6 +1099,17 @@ namespace PDF_Txt
                             연금저축.Rows.Add(dr);
 
                             연금합계 += isa1;
+
+                            dr = 연금저축.NewRow();
+                            dr["f_name"] = name;
+                            dr["gbn"] = "71";
+                            dr["gbnname"] = "ISA연금저축";
+                            dr["company"] = company;
+                            dr["companycode"] = company_cd;
+                            dr["account"] = acc_no;
+                            dr["YgjAmt"] = isa;
+                            연금저축.Rows.Add(dr);
+                            ISA연금추가합계 += isa;
                         }
                         else
                         {
@@ -2152,6 +2163,7 @@ namespace PDF_Txt
                     dr["investyear"] = startdate;
                     dr["investgbn"] = gbn1;
                     dr["YgjAmt"] = Amt;
+                    dr["fundnm"] = fundnm;
 
                     벤처기업투자.Rows.Add(dr);
                 }

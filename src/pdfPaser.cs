@@ -614,9 +614,8 @@ namespace PDF_Txt
             dt4.Columns.Add("amt23", typeof(decimal)); // 그외 대중교통
             dt4.Columns.Add("amt24", typeof(decimal)); // 그외 대중교통 소인
 
-            // Any exception in this section, such as a bad number or a short block, ends it
-            // without a message. Rows added before the error stay in dt4 and the other sections
-            // still run.
+            // Any exception in this section, such as a bad number or a short block, goes on to
+            // GroupIndexing, which shows it and ends the parse.
             try
             {
                 //'이름', '주민등록번호', '일반', '소인'
@@ -838,7 +837,9 @@ namespace PDF_Txt
             }
             catch (Exception err)
             {
-
+                // The exception is passed on unchanged to GroupIndexing, which shows it and throws
+                // again.
+                throw;
             }
         }
 
@@ -1094,7 +1095,9 @@ namespace PDF_Txt
             }
             catch (Exception err)
             {
-
+                // The exception is passed on unchanged to GroupIndexing, which shows it and throws
+                // again.
+                throw;
             }
         }
 
@@ -1351,7 +1354,9 @@ namespace PDF_Txt
             }
             catch (Exception err)
             {
-
+                // The exception is passed on unchanged to GroupIndexing, which shows it and throws
+                // again.
+                throw;
             }
         }
 

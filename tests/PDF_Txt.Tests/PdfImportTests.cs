@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace PDF_Txt.Tests
@@ -36,6 +37,22 @@ namespace PDF_Txt.Tests
 
             Assert.Contains("비밀번호", Assert.Single(messages));
             Assert.Equal(0m, TestDb.Amount("select F_HOSPITAL from ENDDETAILFAMILY where f_name = '김민준'"));
+        }
+
+        [Fact]
+        public void Pdf_import_saves_nothing_and_says_so_when_a_card_block_cannot_be_read()
+        {
+            foreach (string block in new[] { "[신용카드]", "[직불카드등]", "[현금영수증]" })
+            {
+                string pdf = TestPdf.WithPages("[의료비]\n" + 이름표 + "김민준 150620-3******\n인별합계금액 800,000",
+                    block + "\n" + 이름표 + "김철수 850315-1******\n구분 금액\n일반 1,000,000 원");
+
+                var messages = Import("btnPdf", pdf);
+
+                Assert.Contains("오류", messages.Last());
+                Assert.DoesNotContain("저장되었습니다.", messages);
+                Assert.Equal(0m, TestDb.Amount("select F_HOSPITAL from ENDDETAILFAMILY where f_name = '김민준'"));
+            }
         }
     }
 
@@ -86,11 +103,13 @@ namespace PDF_Txt.Tests
         public void GetCompanyCode_finds_listed_alias_and_full_width_names()
         {
             CompanyCode cc = new CompanyCode();
+            string[] names = { " 삼성생명보험 ", "새마을금고중앙회", "하나금융투자(주)", "ＤＢ생명보험", "NH　농협생명보험", "농협생명보험　주식회사", "농협은행", "하나은행" };
+            string[] codes = null;
 
-            Assert.Equal("405", cc.GetCompanyCode(" 삼성생명보험 "));
-            Assert.Equal("110", cc.GetCompanyCode("새마을금고중앙회"));
-            Assert.Equal("512", cc.GetCompanyCode("하나금융투자(주)"));
-            Assert.Equal("412", cc.GetCompanyCode("ＤＢ생명보험"));
+            var messages = Dialogs.Run(() => codes = names.Select(cc.GetCompanyCode).ToArray());
+
+            Assert.Empty(messages);
+            Assert.Equal(new[] { "405", "110", "512", "412", "431", "431", "190", "305" }, codes);
         }
 
         [Fact]

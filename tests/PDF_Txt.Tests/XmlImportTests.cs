@@ -20,6 +20,18 @@ namespace PDF_Txt.Tests
                 + "<ddct_bs_ass_amt>" + pay + "</ddct_bs_ass_amt><isa_ddct_bs_ass_amt>" + isa + "</isa_ddct_bs_ass_amt></data></man></form>";
         }
 
+        private static string Saving(string saving_gubn, string sum)
+        {
+            return "<data dat_cd=\"G0001\" trade_nm=\"국민은행\" acc_no=\"J-" + saving_gubn + sum + "\"><saving_gubn>" + saving_gubn + "</saving_gubn><com_cd>306</com_cd>"
+                + "<reg_dt>20200101</reg_dt><sum>" + sum + "</sum></data>";
+        }
+
+        private static string Fund(string sum)
+        {
+            return "<data dat_cd=\"G0001\" trade_nm=\"미래에셋증권\" secu_no=\"N-" + sum + "\"><reg_dt>20230101</reg_dt><ctr_term_mm_cnt>60</ctr_term_mm_cnt>"
+                + "<com_cd>501</com_cd><sum>" + sum + "</sum></data>";
+        }
+
         private static decimal Family(string column, string name)
         {
             return TestDb.Amount("select " + column + " from ENDDETAILFAMILY where empno = '20240001' and f_date = '2024' and f_name = @p0", name);
@@ -45,7 +57,9 @@ namespace PDF_Txt.Tests
                 Pension("E103Y", "삼성생명보험", "4000000", "0"),
                 "<form form_cd=\"O101M\">" + 본인 + "<data dat_cd=\"G0029\"><sum>1000000</sum></data><data dat_cd=\"G0029\"><sum>500000</sum></data></man></form>",
                 "<form form_cd=\"J501Y\">" + 본인 + "<data dat_cd=\"G0041\" lsor_no=\"6001011234567\" lsor_nm=\"최집주\"><start_dt>20240101</start_dt><end_dt>20241231</end_dt>"
-                    + "<adr>서울시 중구</adr><area>59.9</area><typeCd>11</typeCd><sum>6000000</sum></data></man></form>"));
+                    + "<adr>서울시 중구</adr><area>59.9</area><typeCd>11</typeCd><sum>6000000</sum></data></man></form>",
+                "<form form_cd=\"L102Y\">" + 본인 + "<data donation_cd=\"10\" trade_nm=\"St. Mary's\" busnid=\"1234567890\"><sum>100000</sum>"
+                    + "<sbdy_apln_sum>100000</sbdy_apln_sum><conb_sum>0</conb_sum></data></man></form>"));
 
             var messages = Import("btnXml", pdf);
 
@@ -56,6 +70,7 @@ namespace PDF_Txt.Tests
             Assert.Equal(600000m, Credit("22"));
             Assert.Equal(1500000m, TestDb.Amount("select HOSP from ENDMAST where empno = '20240001' and PRODDATE = '2024'"));
             Assert.Equal(6000000m, TestDb.Amount("select AMOUNT1 from ENDETC2 where empno = '20240001' and PROYEAR = '2024' and NAME = '최집주' and FROMDATE = '2024-01-01'"));
+            Assert.Equal(100000m, TestDb.Amount("select GIBUAMT from ENDGIBU where empno = '20240001' and GIBUNM = @p0", "St. Mary's"));
             Assert.Contains("YEAR=2024", File.ReadAllText(Ini.Path));
         }
 
@@ -87,6 +102,30 @@ namespace PDF_Txt.Tests
             Assert.Equal(5000000m, Pension("11"));
             Assert.Equal(4000000m, Pension("22"));
             Assert.Equal(1000000m, Pension("71"));
+            Assert.Equal(750000m, TestDb.Amount("select SAVEAMT from ENDMAST where empno = '20240001' and PRODDATE = '2024'"));
+
+            // Beside a small retirement pension, pension savings still stop at 6,000,000; the ISA part goes on in its own row.
+            Import("btnXml", TestPdf.WithXml(Statement(Pension("E103Y", "삼성생명보험", "8000000", "500000"), Pension("F103Y", "교보생명보험", "1000000", "0"))));
+            Assert.Equal(6000000m, Pension("22"));
+            Assert.Equal(500000m, Pension("71"));
+        }
+
+        [Fact]
+        public void Savings_past_their_limits_get_no_deduction_and_the_rows_after_them_still_count()
+        {
+            Import("btnXml", TestPdf.WithXml(Statement(
+                "<form form_cd=\"N102Y\">" + 본인 + Fund("5000000") + Fund("3000000") + Fund("1000000") + "</man></form>",
+                "<form form_cd=\"J301Y\">" + 본인 + Saving("1", "1500000") + Saving("1", "500000") + Saving("4", "1000000") + "</man></form>")));
+
+            Assert.Equal(2400000m, Credit("51"));
+            Assert.Equal(400000m, Credit("34"));
+            Assert.Equal(1000000m, TestDb.Amount("select ETC23 from ENDMAST where empno = '20240001' and PRODDATE = '2024'"));
+
+            // Above a salary of 70,000,000 청약저축 gets no deduction.
+            TestDb.Execute("insert into salsum (EMPNO, GIGUBYM, GUAAMT) values ('20240001', '202409', 40000000)");
+            Import("btnXml", TestPdf.WithXml(Statement("<form form_cd=\"J301Y\">" + 본인 + Saving("4", "1000000") + Saving("1", "500000") + "</man></form>")));
+            Assert.Equal(1m, TestDb.Amount("select count(*) from ENDETC where DT_TYPE = '31'"));
+            Assert.Equal(0m, Credit("31"));
         }
 
         [Fact]
