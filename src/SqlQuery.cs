@@ -691,7 +691,7 @@ namespace PDF_Txt
 								int tempInt = int.Parse(dt.Rows[i]["amount"].ToString());
 								if (tempInt < 0) tempInt = 0;
 
-								sql = "INSERT INTO ENDCARD(EMPNO, PRODATE, NAME, GBN, PNAME, AMOUNT, AMOUNT1,  OPT, SUBTYPE) VALUES(?, ?, ?, ?, ?, ?, " + "0" + ", '1', ?)";
+								sql = "INSERT INTO ENDCARD(EMPNO, PRODATE, NAME, GBN, PNAME, AMOUNT, AMOUNT1,  OPT, SUBTYPE) VALUES(?, ?, ?, ?, ?, ?, 0, '1', ?)";
 								
 								db.Query(sql, empno, year, dt.Rows[i]["name"].ToString(), dt.Rows[i]["gbn"].ToString(), dt.Rows[i]["pname"].ToString(),
 									tempInt, dt.Rows[i]["subtype"].ToString());
