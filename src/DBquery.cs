@@ -19,7 +19,7 @@ namespace PDF_Txt
         {
             FbConnection FbConn = null;
             FbTransaction transaction = null;
-            FbCommand deleteCmd = null;
+            FbCommand command = null;
 
             try
             {
@@ -29,13 +29,13 @@ namespace PDF_Txt
                 try
                 {
                     transaction = FbConn.BeginTransaction();
-                    deleteCmd = new FbCommand();
-                    deleteCmd.CommandText = qry;
-                    deleteCmd.Connection = FbConn;
-                    deleteCmd.Transaction = transaction;
+                    command = new FbCommand();
+                    command.CommandText = qry;
+                    command.Connection = FbConn;
+                    command.Transaction = transaction;
                     foreach (object value in values)
-                        deleteCmd.Parameters.AddWithValue("@p" + deleteCmd.Parameters.Count, value);
-                    deleteCmd.ExecuteNonQuery();
+                        command.Parameters.AddWithValue("@p" + command.Parameters.Count, value);
+                    command.ExecuteNonQuery();
                     transaction.Commit();
                 }
                 catch (Exception ex)
@@ -56,8 +56,8 @@ namespace PDF_Txt
                 }
                 finally
                 {
-                    if (deleteCmd != null)
-                        deleteCmd.Dispose();
+                    if (command != null)
+                        command.Dispose();
                     // Runs on success and on failure, so the connection is always closed.
                     FbConn.Close();
                 }
@@ -89,9 +89,9 @@ namespace PDF_Txt
                     adapter.SelectCommand = new FbCommand(qry, FbConn);
                     foreach (object value in values)
                         adapter.SelectCommand.Parameters.AddWithValue("@p" + adapter.SelectCommand.Parameters.Count, value);
-                    var ds = new DataTable();
-                    adapter.Fill(ds);
-                    return ds;
+                    var dt = new DataTable();
+                    adapter.Fill(dt);
+                    return dt;
                 }
                 catch (Exception ex)
                 {
