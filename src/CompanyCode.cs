@@ -214,7 +214,7 @@ namespace PDF_Txt
         /// </summary>
         public string GetCompanyCode(string companyName)
         {
-            string sReturn = "";
+            string alternateName = "";
             string returnStr = "";
 
             try
@@ -230,47 +230,47 @@ namespace PDF_Txt
                 // winner when more than one applies. The 현대라이프 and 아이엔지 targets are not keys
                 // in the table, so those names still end at the message box.
                 if (companyName.Trim().Equals("엠지손해보험　주식회사"))
-                    sReturn = "MG손해보험";
+                    alternateName = "MG손해보험";
                 else if (companyName.Trim().Equals("농협생명보험　주식회사"))
-                    sReturn = "NH 농협생명보험";
+                    alternateName = "NH 농협생명보험";
                 
                 else if (companyName.Trim().Equals("케이디비생명보험（주"))
-                    sReturn = "KDB생명보험";
+                    alternateName = "KDB생명보험";
 
                 else if (companyName.Trim().Equals("（주）케이비손해보험"))
-                    sReturn = "KB손해보험";
+                    alternateName = "KB손해보험";
                 else if (companyName.Trim().Equals("새마을금고중앙회"))
-                    sReturn = "새마을금고";
+                    alternateName = "새마을금고";
                 else if (companyName.Trim().Equals("신용협동조합중앙회"))
-                    sReturn = "신용협동조합";
+                    alternateName = "신용협동조합";
                 else if (companyName.Trim().Contains("현대라이프생명보험") == true)
-                    sReturn = "현대라이프생명보험(주)";
+                    alternateName = "현대라이프생명보험(주)";
                 else if (companyName.Trim().Contains("하나은행") == true)
-                    sReturn = "KEB 하나은행";
+                    alternateName = "KEB 하나은행";
                 else if (companyName.Trim().Contains("메리츠화재해상보험") == true)
-                    sReturn = "메리츠화재해상보험";
+                    alternateName = "메리츠화재해상보험";
                 else if (companyName.Trim().Contains("농협은행") == true)
-                    sReturn = "농협중앙회 및 산하기관";
+                    alternateName = "농협중앙회 및 산하기관";
                 else if (companyName.Trim().Contains("하나금융투자") == true)
-                    sReturn = "하나금융투자";
+                    alternateName = "하나금융투자";
                 else if (companyName.Trim().Contains("아이엔지") == true)
-                    sReturn = "아이엔지생명보험주식회사";
+                    alternateName = "아이엔지생명보험주식회사";
                 else if (companyName.Trim().Contains("디지비") == true)
-                    sReturn = "DGB 생명";
+                    alternateName = "DGB 생명";
                 else if (companyName.Trim().Contains("케이비생명보험") == true)
-                    sReturn = "케이비생명보험 ";
+                    alternateName = "케이비생명보험 ";
                 else if (companyName.Trim().Contains("아이비케이연금보험") == true)
-                    sReturn = "아이비케이연금보험";
+                    alternateName = "아이비케이연금보험";
                 else if (companyName.Trim().Contains("수산업협동조합중앙회") == true)
-                    sReturn = "수산업협동조합중앙회 및 산하기관";
+                    alternateName = "수산업협동조합중앙회 및 산하기관";
                 else if (companyName.Trim().Contains("펀드온라인") == true)
-                    sReturn = "㈜펀드온라인코리아";
+                    alternateName = "㈜펀드온라인코리아";
                 else
-                    sReturn = toHalfChar(companyName);
+                    alternateName = toHalfChar(companyName);
 
                 try
                 {
-                    returnStr = ht[sReturn].ToString();
+                    returnStr = ht[alternateName].ToString();
                 }
                 catch (Exception e)
                 {
