@@ -1858,7 +1858,7 @@ namespace PDF_Txt
                     // are named 기타기부금.
                     string gbn = n.Attributes["donation_cd"].Value;
                     string company = n.Attributes["trade_nm"].Value;
-                    string numver = n.Attributes["busnid"].Value;
+                    string number = n.Attributes["busnid"].Value;
                     string Amt1 = n.SelectSingleNode("sum").InnerText;
 
                     // Amt1 is reused for three different elements. Each value is parsed before the
@@ -1893,7 +1893,7 @@ namespace PDF_Txt
                         dr["gbnname"] = "기타기부금";
 
                     dr["company"] = company;
-                    dr["number"] = numver;
+                    dr["number"] = number;
                     dr["amount"] = Amt;
                     dr["amt1"] = subAmt; //해당년도 신청금액
                     dr["amt2"] = labAmt; //이월금액
