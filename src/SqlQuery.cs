@@ -712,8 +712,8 @@ namespace PDF_Txt
 			{
 				String sql = "";
 				double tAmt = 0;
-				double tempna = 720000;
-				int telder= 0;
+				double 남은한도 = 720000;
+				int 공제액= 0;
 				try
 				{
 					db = new DBquery();
@@ -724,20 +724,20 @@ namespace PDF_Txt
 					{
 						if ("21".Equals(dt.Rows[i]["gbn"].ToString()))
 						{
-							telder = 0;
+							공제액 = 0;
 							db = new DBquery();
 							tAmt += double.Parse(dt.Rows[i]["YgjAmt"].ToString());
-							tempna -= double.Parse(dt.Rows[i]["YgjAmt"].ToString()) * 0.4;
+							남은한도 -= double.Parse(dt.Rows[i]["YgjAmt"].ToString()) * 0.4;
 							
-							if (tempna > 0)
+							if (남은한도 > 0)
 							{
-								telder = Convert.ToInt32((double.Parse(dt.Rows[i]["YgjAmt"].ToString()) * 0.4) );	
+								공제액 = Convert.ToInt32((double.Parse(dt.Rows[i]["YgjAmt"].ToString()) * 0.4) );	
 							}
 							else
 							{
-								if( int.Parse(dt.Rows[i]["YgjAmt"].ToString()) * 0.4 + tempna > 0)
+								if( int.Parse(dt.Rows[i]["YgjAmt"].ToString()) * 0.4 + 남은한도 > 0)
 								{
-									telder = Convert.ToInt32(double.Parse(dt.Rows[i]["YgjAmt"].ToString()) * 0.4 + tempna);	
+									공제액 = Convert.ToInt32(double.Parse(dt.Rows[i]["YgjAmt"].ToString()) * 0.4 + 남은한도);	
 								}
 							}
 
@@ -746,7 +746,7 @@ namespace PDF_Txt
 							sql += "values(?, ?, '2', ?, ?, ?, ?, ?, ?, ?) ";
 
 							db.Query(sql, empno, year + "-12-31", dt.Rows[i]["gbn"].ToString(), dt.Rows[i]["company"].ToString(), dt.Rows[i]["companycode"].ToString(),
-								dt.Rows[i]["account"].ToString(), dt.Rows[i]["YgjAmt"].ToString(), telder, i+1);
+								dt.Rows[i]["account"].ToString(), dt.Rows[i]["YgjAmt"].ToString(), 공제액, i+1);
 						}
 					}
 
@@ -768,8 +768,8 @@ namespace PDF_Txt
 			{
 				String sql = "";
 				double tAmt = 0;
-				int telder= 0;
-				int teller = 0;
+				int 공제액= 0;
+				int 공제합계 = 0;
 				try
 				{
 					db = new DBquery();
@@ -785,22 +785,22 @@ namespace PDF_Txt
 
 						if (sumAmt <= 55000000)
 						{
-							telder = Convert.ToInt32((tAmt * 0.15));
+							공제액 = Convert.ToInt32((tAmt * 0.15));
 						}
 						else
 						{
-							telder = Convert.ToInt32((tAmt * 0.12));
+							공제액 = Convert.ToInt32((tAmt * 0.12));
 						}
 
-						if (telder > 0)
+						if (공제액 > 0)
 						{
 							sql = "INSERT INTO ENDETC(EMPNO, PROYEAR, GBN, DT_TYPE, NAME1, NAME2, ACOUNT_NO, AMOUNT1, AMOUNT2, NO_CNT)  ";
 							sql += "values(?, ?, '2', '22', ?, ?, ?, ?, ?, ?) ";
 
 							db.Query(sql, empno, year + "-12-31", drs[i]["company"].ToString(), drs[i]["companycode"].ToString(), drs[i]["account"].ToString(),
-								Convert.ToInt32(tAmt), telder, i+1);
+								Convert.ToInt32(tAmt), 공제액, i+1);
 						}
-						teller = teller + telder;
+						공제합계 = 공제합계 + 공제액;
 					}
 
 					//퇴직연금
@@ -811,27 +811,27 @@ namespace PDF_Txt
 						tAmt = double.Parse(drs2[i]["YgjAmt"].ToString());
 						if (sumAmt <= 55000000)
 						{
-							telder = Convert.ToInt32((tAmt * 0.10 * 0.15));
+							공제액 = Convert.ToInt32((tAmt * 0.10 * 0.15));
 						}
 						else
 						{
-							telder = Convert.ToInt32((tAmt * 0.10 * 0.12));
+							공제액 = Convert.ToInt32((tAmt * 0.10 * 0.12));
 						}
 
-						if (telder > 0)
+						if (공제액 > 0)
 						{
 							sql = "INSERT INTO ENDETC(EMPNO, PROYEAR, GBN, DT_TYPE, NAME1, NAME2, ACOUNT_NO, AMOUNT1, AMOUNT2, NO_CNT)  ";
 							sql += "values(?, ?, '2', '71', ?, ?, ?, ?, ?, ?) ";
 
 							db.Query(sql, empno, year + "-12-31", drs2[i]["company"].ToString(), drs2[i]["companycode"].ToString(), drs2[i]["account"].ToString(),
-								Convert.ToInt32(tAmt), telder, i+1);
+								Convert.ToInt32(tAmt), 공제액, i+1);
 						}						
 					}
 
 					db = new DBquery();
 					sql = "update ENDMAST set ";
 					sql += "   YgjAmt = ? where empno = ?  and PRODDATE = ?";
-					db.Query(sql, teller, empno, year);
+					db.Query(sql, 공제합계, empno, year);
 				}
 				catch(System.Exception e)
 				{
@@ -853,8 +853,8 @@ namespace PDF_Txt
 				System.Data.DataRow[] drs = dt.Select("gbn = '11'", "gbn ASC");
 
 				double tAmt = 0;
-				int telder= 0;
-				int teller = 0;
+				int 공제액= 0;
+				int 공제합계 = 0;
 
 				for(int i = 0; i < drs.Length; i++ )
 				{
@@ -862,19 +862,19 @@ namespace PDF_Txt
 					tAmt = double.Parse(drs[i]["YgjAmt"].ToString());
 					if (sumAmt <= 55000000)
 					{
-						telder = Convert.ToInt32((tAmt * 0.15));
+						공제액 = Convert.ToInt32((tAmt * 0.15));
 					}
 					else
 					{
-						telder = Convert.ToInt32((tAmt * 0.12));
+						공제액 = Convert.ToInt32((tAmt * 0.12));
 					}
 
 					db = new DBquery();
 					sql = "INSERT INTO ENDETC(EMPNO, PROYEAR, GBN, DT_TYPE, NAME1, NAME2, ACOUNT_NO, AMOUNT1, AMOUNT2, NO_CNT)  ";
 					sql += "values(?, ?, '1', '11', ?, ?, ?, ?, ?, ?) ";
 					db.Query(sql, empno, year + "-12-31", drs[i]["company"].ToString(), drs[i]["companycode"].ToString(), drs[i]["account"].ToString(),
-						Convert.ToInt32(tAmt), telder, i+1);
-					teller = teller + telder;
+						Convert.ToInt32(tAmt), 공제액, i+1);
+					공제합계 = 공제합계 + 공제액;
 				}
 
 				System.Data.DataRow[] drs2 = dt.Select("GBN = '72'", "gbn ASC");
@@ -885,27 +885,27 @@ namespace PDF_Txt
 					tAmt = double.Parse(drs2[i]["YgjAmt"].ToString());
 					if (sumAmt <= 55000000)
 					{
-						telder = Convert.ToInt32((tAmt * 0.10 * 0.15));
+						공제액 = Convert.ToInt32((tAmt * 0.10 * 0.15));
 					}
 					else
 					{
-						telder = Convert.ToInt32((tAmt * 0.10 * 0.12));
+						공제액 = Convert.ToInt32((tAmt * 0.10 * 0.12));
 					}
 
-					if (telder > 0)
+					if (공제액 > 0)
 					{
 						sql = "INSERT INTO ENDETC(EMPNO, PROYEAR, GBN, DT_TYPE, NAME1, NAME2, ACOUNT_NO, AMOUNT1, AMOUNT2, NO_CNT)  ";
 						sql += "values(?, ?, '1', '72', ?, ?, ?, ?, ?, ?) ";
 
 						db.Query(sql, empno, year + "-12-31", drs2[i]["company"].ToString(), drs2[i]["companycode"].ToString(), drs2[i]["account"].ToString(),
-							Convert.ToInt32(tAmt), telder, i+1);
+							Convert.ToInt32(tAmt), 공제액, i+1);
 					}
 				}
 				
 				db = new DBquery();
 				sql = "update ENDMAST set ";
 				sql += "   SAVEAMT = ? where empno = ?  and PRODDATE = ?";
-				db.Query(sql, teller, empno, year);
+				db.Query(sql, 공제합계, empno, year);
 			}
 		}
 
@@ -915,8 +915,8 @@ namespace PDF_Txt
 			{
 				String sql = "";
 				string gbn = "";
-				bool telder = true;
-				bool telle = false;
+				bool 새상세 = true;
+				bool 공제항목 = false;
 				try
 				{
 					db = new DBquery();
@@ -957,47 +957,47 @@ namespace PDF_Txt
 									gbn = "6";
 							}
 
-							telle = false;
+							공제항목 = false;
 
 							sql = "update ENDDETAILFAMILY set ";
 							if (dt.Rows[i]["gbnname"].ToString().Equals("법정기부금"))
 							{
 								sql += "   ETC14 = ETC14 + ?";
-								telle = true;
+								공제항목 = true;
 							}
 							else if (dt.Rows[i]["gbnname"].ToString().Equals("종교단체외지정기부금"))
 							{
 								sql += "   ETC16 = ETC16 + ?";
-								telle = true;
+								공제항목 = true;
 							}
 							else if (dt.Rows[i]["gbnname"].ToString().Equals("정치자금기부금") && drs[0]["F_FAMILYCD"].ToString().Equals("0"))
 							{
 								sql += "   ETC17 = ETC17 + ?";
-								telle = true;
+								공제항목 = true;
 							}
 							else if (dt.Rows[i]["gbnname"].ToString().Equals("우리사주조합기부금") && drs[0]["F_FAMILYCD"].ToString().Equals("0"))
 							{
 								sql += "   ETC18 = ETC18 + ?";
-								telle = true;
+								공제항목 = true;
 							}
 							else if (dt.Rows[i]["gbnname"].ToString().Equals("종교단체지정기부금"))
 							{
 								sql += "   ETC19 = ETC19 + ?";
-								telle = true;
+								공제항목 = true;
 							}
 							else if (dt.Rows[i]["gbnname"].ToString().Equals("고향사랑기부금(일반)"))
 							{
 								sql += "   ETC2317 = ETC2317 + ?";
-								telle = true;
+								공제항목 = true;
 							}
 							else if (dt.Rows[i]["gbnname"].ToString().Equals("고향사랑기부금(특별재난지역)"))
 							{
 								sql += "   ETC2501 = ETC2501 + ?";
-								telle = true;
+								공제항목 = true;
 							}
 														
 							sql += "   where empno = ? and f_name = ? and f_date = ?";
-							if (telle)
+							if (공제항목)
 							{
 								//기부금 저장
 								db.Query(sql, dt.Rows[i]["amount"].ToString(), empno, dt.Rows[i]["f_name"].ToString(), year);
@@ -1008,11 +1008,11 @@ namespace PDF_Txt
 							System.Data.DataRow[] dr2 = dt2.Select("ETC02 = '" + dt.Rows[i]["f_name"].ToString() + "' and GIBUNM = '" + dt.Rows[i]["company"].ToString().Replace("'", "''") + "' and GIBUAMT = " + dt.Rows[i]["amount"].ToString());
 							
 							if (dr2.Length > 0)
-								telder = false;
+								새상세 = false;
 							else
-								telder = true;
+								새상세 = true;
 
-							if (telder && telle)
+							if (새상세 && 공제항목)
 							{
 								sql = "INSERT INTO ENDGIBU(EMPNO, PRODATE, EMPNM, GIBUCORNO,    ";
 								sql += "GIBUNM, GIBUSNO, GIBUGBN, GIBUAMT, ENDDATE, GIBUNO, GIBUTXTNO,   ";
@@ -1042,7 +1042,7 @@ namespace PDF_Txt
 				String sql = "";
 				double tempAmt = 0;
 				double temp = 0;
-				double tempna = 6000000;
+				double 남은한도 = 6000000;
 				try
 				{
 					db = new DBquery();
@@ -1053,16 +1053,16 @@ namespace PDF_Txt
 					{
 							temp = 0;
 							tempAmt += double.Parse(dt.Rows[i]["YgjAmt"].ToString());
-							tempna -= double.Parse(dt.Rows[i]["YgjAmt"].ToString());
-							if (tempna > 0)
+							남은한도 -= double.Parse(dt.Rows[i]["YgjAmt"].ToString());
+							if (남은한도 > 0)
 							{
 								temp = Convert.ToInt32(double.Parse(dt.Rows[i]["YgjAmt"].ToString()) * 0.4);	
 							}
 							else
 							{
-								if( int.Parse(dt.Rows[i]["YgjAmt"].ToString()) + tempna > 0)
+								if( int.Parse(dt.Rows[i]["YgjAmt"].ToString()) + 남은한도 > 0)
 								{
-									temp = Convert.ToInt32((double.Parse(dt.Rows[i]["YgjAmt"].ToString()) + tempna) * 0.4);	
+									temp = Convert.ToInt32((double.Parse(dt.Rows[i]["YgjAmt"].ToString()) + 남은한도) * 0.4);	
 								}
 							}
 							
