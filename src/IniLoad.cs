@@ -39,13 +39,13 @@ namespace PDF_Txt
             strResult = its_StringBuilder.ToString();
         }
 
-        public void IniWrite(string section, string key, string strname)
+        public void IniWrite(string section, string key, string value)
         {
             if (File.Exists(inifile) == false)
                 inifile = "C:\\dralevia\\subjects\\dralevia.ini";
 
             // The return value is ignored, so a failed write goes unreported.
-            WritePrivateProfileString(section, key, strname, inifile);
+            WritePrivateProfileString(section, key, value, inifile);
         }
     }
 }
