@@ -40,10 +40,10 @@ namespace PDF_Txt
                 {
                     // The pair 0xA1 0xA1 is the full-width space and is replaced by an ordinary
                     // space.
-                    if (Convert.ToInt32(b[0]) == 0xA1 && Convert.ToInt32(b[1]) == 0xA1)//전각 스페이스인 경우
+                    if (b[0] == 0xA1 && b[1] == 0xA1)//전각 스페이스인 경우
                     { sb.Append(" "); }
-                    else if (Convert.ToInt32(b[0]) == 0xA3 && ((Convert.ToInt32(b[1]) >= 0xA1 &&
-                             Convert.ToInt32(b[1]) <= 0xFE)))
+                    else if (b[0] == 0xA3 && ((b[1] >= 0xA1 &&
+                             b[1] <= 0xFE)))
                     {
                         sb.Append(Convert.ToChar(b[1] - 0x80));
                     }
